@@ -16,7 +16,7 @@ namespace Shooting.Planes.Effect
         public override void Init()
         {
             AsBackground = true;
-            Layer = BarrageData.Layer.background;
+            Layer = BarrageData.Layer.BackGround;
             Velocity = 9;
             DirectionDegree = -90;
             Active = false;

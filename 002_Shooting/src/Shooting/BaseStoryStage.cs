@@ -1,5 +1,4 @@
 using UnityEngine;
-using Watch = Shooting.Watch;
 
 namespace Shooting
 {

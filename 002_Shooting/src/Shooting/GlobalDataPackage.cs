@@ -32,7 +32,14 @@ namespace Shooting
 
         public static bool ShowRegion = true;
         public static AICtrlMode CtrlMode = AICtrlMode.PressCMelretorCtrl;
-        public static Dictionary<string, string> StageNameDic;
+        public static Dictionary<string, string> StageNameDic = new Dictionary<string, string>
+        {
+            // Stage name (as SetReplayInfo records it) -> scene name.
+            { "St0", "TouhouStage" },
+            { "1-1", "MelretorStage01" },
+            { "1-2", "MelretorStage02" },
+            { "STG", "STG" },
+        };
         public static int TestStartTime = 0;
 
         /// <summary>

@@ -47,7 +47,7 @@ namespace Shooting
 
             if (StageData.TimeMain == t[0])
             {
-                var path = "UserBarrage\\1-1\\01.brg";
+                var path = "UserBarrage/1-1/01.brg";
                 var cs = new CS_Data(path);
                 var emitter = ObjectManager.Instance.Generate_CSController(cs, false, true);
             }
@@ -59,7 +59,7 @@ namespace Shooting
             }
 
             if (StageData.TimeMain == 3)
-                BGMPlayer.Instance.ChangeBGM("BGM\\2", 0, 0, 0, 0);
+                BGMPlayer.Instance.ChangeBGM("BGM/2", 0, 0, 0, 0);
 
             if (StageData.StageStateFlag == 1)
             {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using Watch = Shooting.Watch;
 
 namespace Shooting
 {

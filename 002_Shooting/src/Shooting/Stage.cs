@@ -125,9 +125,9 @@ namespace Shooting
                 // test start at or past the boss skips them.
                 if (StageData.TimeMain < t[2])
                 {
-                    var path = "UserBarrage\\";
+                    var path = "UserBarrage/";
 
-                    StageData.LoadStageMBG(path + "St05\\A\\", true);
+                    StageData.LoadStageMBG(path + "St05/A/", true);
                 }
             }
             if (StageData.TimeMain == 3) BGMPlayer.Instance.ChangeBGMPrefabs("Stage05");

@@ -51,7 +51,7 @@ namespace Shooting
             // the cached set is reused.
             if (GlobalDataPackage.BarrageCathe.Count == 0)
             {
-                GlobalDataPackage.LoadBarrageCathe("UserBarrage\\St0\\");
+                GlobalDataPackage.LoadBarrageCathe("UserBarrage/St0/");
             }
             // Keys are added to CS_Cathe with Add, so a key already present there throws.
             foreach (string key in GlobalDataPackage.BarrageCathe.Keys)
@@ -120,7 +120,7 @@ namespace Shooting
                 // Route A waves are loaded only when the start point comes before the mid-boss.
                 if (StageData.TimeMain < _Time_[1])
                 {
-                    StageData.LoadFolderBrg("UserBarrage\\St0\\A\\", _Time_[0]);
+                    StageData.LoadFolderBrg("UserBarrage/St0/A/", _Time_[0]);
                 }
             }
             if (StageData.TimeMain == MusicOffset)
@@ -145,7 +145,7 @@ namespace Shooting
             else if (StageData.TimeMain > _Time_[1] && RoadState == RoadFlag.A && StageData.Boss == null)
             {
                 RoadState = RoadFlag.B;
-                StageData.LoadFolderBrg("UserBarrage\\St0\\B\\", _Time_[0]);
+                StageData.LoadFolderBrg("UserBarrage/St0/B/", _Time_[0]);
             }
             if (_Time_[2] == StageData.TimeMain)
             {

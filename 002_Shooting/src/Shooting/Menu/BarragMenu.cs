@@ -19,7 +19,7 @@ namespace Shooting.Menu
 
             // The path is relative to the working directory; GetFiles throws if the folder does
             // not exist.
-            string barragePath = "UserBarrage\\";
+            string barragePath = "UserBarrage/";
             List<string> fileNames = new List<string>();
             // All .brg files are listed before any .xml files, each group in the order the file
             // system returns.

@@ -41,7 +41,7 @@ namespace Shooting.Menu
     {
       // This call only creates the iterator and does not start it, so Task runs right away on the
       // line below.
-      WaitFrame(BaseMenu.MenuDelayFramesConst);
+      WaitFrame(18);
       if(Task != null)
       Task();
     }

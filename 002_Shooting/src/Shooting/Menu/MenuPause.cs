@@ -144,12 +144,11 @@ namespace Shooting.Menu
     public void ReturnToMainMenu()
     {
       DisableMenuItems();
-      // The body is empty and no Task is set here, so WaitToStart runs whatever Task was already
-      // assigned.
       if (GlobalDataPackage.PresentStageData.OnPractice | GlobalDataPackage.PresentStageData.OnReplay)
       {
 
       }
+      Task = () => { SceneManager.LoadScene("MelretorMenuMain"); };
       WaitToStart();
     }
     public void SaveReplay()

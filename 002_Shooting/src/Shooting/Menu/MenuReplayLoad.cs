@@ -32,14 +32,14 @@ namespace Shooting.Menu
             for (int i = 0; i < n; i++)
             {
                 GameObject button = Instantiate(BaseButton);
-                button.GetComponent<BaseMenuItemTMP>().SetText((i + 1).ToString("00") + " " + SetDescroption(@"Replay\thf_" + (i + 1).ToString("00") + ".rpy"));
+                button.GetComponent<BaseMenuItemTMP>().SetText((i + 1).ToString("00") + " " + SetDescroption(@"Replay/thf_" + (i + 1).ToString("00") + ".rpy"));
                 button.GetComponent<MoveToPoint>().DestPoint = new Vector2(0, startY - i * divX);
                 button.GetComponent<MenuSoundPlay>().SoundName = SoundNames[i % 8];
                 button.transform.SetParent(MenuContainer.transform);
                 button.transform.localPosition = new Vector3(0, 700, 0);
                 button.transform.localScale = new Vector3(2, 2, 1);
                 // The button name holds the file path that the click handler reads back.
-                button.name = @"Replay\thf_" + (i + 1).ToString("00") + ".rpy";
+                button.name = @"Replay/thf_" + (i + 1).ToString("00") + ".rpy";
 
                 button.GetComponent<BaseMenuItemTMP>().Task = () =>
                 {

@@ -27,7 +27,7 @@ namespace Shooting.Menu
             for (int i = 0; i < n; i++)
             {
                 GameObject button = Instantiate(BaseButton);
-                button.GetComponent<BaseMenuItemTMP>().SetText((i + 1).ToString("00") + " " + SetDescroption(@"Replay\thf_" + (i + 1).ToString("00") + ".rpy"));
+                button.GetComponent<BaseMenuItemTMP>().SetText((i + 1).ToString("00") + " " + SetDescroption(@"Replay/thf_" + (i + 1).ToString("00") + ".rpy"));
                 button.GetComponent<MoveToPoint>().DestPoint = new Vector2(0, startY - i * divX);
                 button.GetComponent<MenuSoundPlay>().SoundName = SoundNames[i % 8];
                 button.transform.SetParent(MenuContainer.transform);

@@ -78,6 +78,7 @@ namespace Shooting.Menu
         public void Exit()
         {
             DisableMenuItems();
+            Task = () => { SceneManager.LoadSceneAsync("MelretorMenuMain"); };
             WaitToStart();
         }
     }

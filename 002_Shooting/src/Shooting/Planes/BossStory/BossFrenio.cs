@@ -3,7 +3,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Barrage;
 using Shooting.Planes.Effect;
-using Shooting.Planes.Effect.EndBoss;
 using Shooting.Planes.Gui.Elements;
 using Shooting.Planes.Bullet;
 using Shooting.Planes.Helper;
@@ -192,20 +191,20 @@ namespace Shooting.Planes.BossStory
 					switch ((int)Difficulty)
 					{
 						case 0:
-							FilePath = @"UserBarrage\St05\FinBoss\E\01.mbg";
+							FilePath = @"UserBarrage/St05/FinBoss/E/01.mbg";
 							break;
 						case 1:
-							FilePath = @"UserBarrage\St05\FinBoss\N\01.mbg";
+							FilePath = @"UserBarrage/St05/FinBoss/N/01.mbg";
 							break;
 						case 2:
-							FilePath = @"UserBarrage\St05\FinBoss\H\01.mbg";
+							FilePath = @"UserBarrage/St05/FinBoss/H/01.mbg";
 							break;
 						case 3:
-							FilePath = @"UserBarrage\St05\FinBoss\L\01.mbg";
+							FilePath = @"UserBarrage/St05/FinBoss/L/01.mbg";
 							break;
 						case 4:
 						default:
-							FilePath = @"UserBarrage\St05\FinBoss\Ultra\01.mbg";
+							FilePath = @"UserBarrage/St05/FinBoss/Ultra/01.mbg";
 							break;
 					}
 					CS_Data CSData = new CS_Data(FilePath);
@@ -213,20 +212,20 @@ namespace Shooting.Planes.BossStory
 					switch ((int)Difficulty)
 					{
 						case 0:
-							FilePath = @"UserBarrage\St05\FinBoss\E\012.mbg";
+							FilePath = @"UserBarrage/St05/FinBoss/E/012.mbg";
 							break;
 						case 1:
-							FilePath = @"UserBarrage\St05\FinBoss\N\012.mbg";
+							FilePath = @"UserBarrage/St05/FinBoss/N/012.mbg";
 							break;
 						case 2:
-							FilePath = @"UserBarrage\St05\FinBoss\H\012.mbg";
+							FilePath = @"UserBarrage/St05/FinBoss/H/012.mbg";
 							break;
 						case 3:
-							FilePath = @"UserBarrage\St05\FinBoss\L\012.mbg";
+							FilePath = @"UserBarrage/St05/FinBoss/L/012.mbg";
 							break;
 						case 4:
 						default:
-							FilePath = @"UserBarrage\St05\FinBoss\Ultra\012.mbg";
+							FilePath = @"UserBarrage/St05/FinBoss/Ultra/012.mbg";
 							break;
 					}
 					CSData = new CS_Data(FilePath);
@@ -289,20 +288,20 @@ namespace Shooting.Planes.BossStory
                     switch ((int)Difficulty)
                     {
                         case 0:
-                            FilePath = @"UserBarrage\St05\FinBoss\E\02.mbg";
+                            FilePath = @"UserBarrage/St05/FinBoss/E/02.mbg";
                             break;
                         case 1:
-                            FilePath = @"UserBarrage\St05\FinBoss\N\02.mbg";
+                            FilePath = @"UserBarrage/St05/FinBoss/N/02.mbg";
                             break;
                         case 2:
-                            FilePath = @"UserBarrage\St05\FinBoss\H\02.mbg";
+                            FilePath = @"UserBarrage/St05/FinBoss/H/02.mbg";
                             break;
                         case 3:
-                            FilePath = @"UserBarrage\St05\FinBoss\L\02.mbg";
+                            FilePath = @"UserBarrage/St05/FinBoss/L/02.mbg";
                             break;
                         case 4:
                         default:
-                            FilePath = @"UserBarrage\St05\FinBoss\Ultra\02.mbg";
+                            FilePath = @"UserBarrage/St05/FinBoss/Ultra/02.mbg";
                             break;
                     }
                     CS_Data CSData = new CS_Data(FilePath);
@@ -332,20 +331,20 @@ namespace Shooting.Planes.BossStory
 					switch ((int)Difficulty)
 					{
 						case 0:
-							FilePath = @"UserBarrage\St05\FinBoss\E\022.mbg";
+							FilePath = @"UserBarrage/St05/FinBoss/E/022.mbg";
 							break;
 						case 1:
-							FilePath = @"UserBarrage\St05\FinBoss\N\022.mbg";
+							FilePath = @"UserBarrage/St05/FinBoss/N/022.mbg";
 							break;
 						case 2:
-							FilePath = @"UserBarrage\St05\FinBoss\H\022.mbg";
+							FilePath = @"UserBarrage/St05/FinBoss/H/022.mbg";
 							break;
 						case 3:
-							FilePath = @"UserBarrage\St05\FinBoss\L\022.mbg";
+							FilePath = @"UserBarrage/St05/FinBoss/L/022.mbg";
 							break;
 						case 4:
 						default:
-							FilePath = @"UserBarrage\St05\FinBoss\Ultra\022.mbg";
+							FilePath = @"UserBarrage/St05/FinBoss/Ultra/022.mbg";
 							break;
 					}
 					CS_Data CSData = new CS_Data(FilePath);
@@ -390,20 +389,20 @@ namespace Shooting.Planes.BossStory
                     switch ((int)Difficulty)
                     {
                         case 0:
-                            FilePath = @"UserBarrage\St05\FinBoss\E\03.mbg";
+                            FilePath = @"UserBarrage/St05/FinBoss/E/03.mbg";
                             break;
                         case 1:
-                            FilePath = @"UserBarrage\St05\FinBoss\N\03.mbg";
+                            FilePath = @"UserBarrage/St05/FinBoss/N/03.mbg";
                             break;
                         case 2:
-                            FilePath = @"UserBarrage\St05\FinBoss\H\03.mbg";
+                            FilePath = @"UserBarrage/St05/FinBoss/H/03.mbg";
                             break;
                         case 3:
-                            FilePath = @"UserBarrage\St05\FinBoss\L\03.mbg";
+                            FilePath = @"UserBarrage/St05/FinBoss/L/03.mbg";
                             break;
                         case 4:
                         default:
-                            FilePath = @"UserBarrage\St05\FinBoss\Ultra\03.mbg";
+                            FilePath = @"UserBarrage/St05/FinBoss/Ultra/03.mbg";
                             break;
                     }
                     CS_Data CSData = new CS_Data(FilePath);
@@ -411,20 +410,20 @@ namespace Shooting.Planes.BossStory
 					switch ((int)Difficulty)
 					{
 						case 0:
-							FilePath = @"UserBarrage\St05\FinBoss\E\032.mbg";
+							FilePath = @"UserBarrage/St05/FinBoss/E/032.mbg";
 							break;
 						case 1:
-							FilePath = @"UserBarrage\St05\FinBoss\N\032.mbg";
+							FilePath = @"UserBarrage/St05/FinBoss/N/032.mbg";
 							break;
 						case 2:
-							FilePath = @"UserBarrage\St05\FinBoss\H\032.mbg";
+							FilePath = @"UserBarrage/St05/FinBoss/H/032.mbg";
 							break;
 						case 3:
-							FilePath = @"UserBarrage\St05\FinBoss\L\032.mbg";
+							FilePath = @"UserBarrage/St05/FinBoss/L/032.mbg";
 							break;
 						case 4:
 						default:
-							FilePath = @"UserBarrage\St05\FinBoss\Ultra\032.mbg";
+							FilePath = @"UserBarrage/St05/FinBoss/Ultra/032.mbg";
 							break;
 					}
 					CSData = new CS_Data(FilePath);
@@ -453,20 +452,20 @@ namespace Shooting.Planes.BossStory
 					switch ((int)Difficulty)
 					{
 						case 0:
-							FilePath = @"UserBarrage\St05\FinBoss\E\04.mbg";
+							FilePath = @"UserBarrage/St05/FinBoss/E/04.mbg";
 							break;
 						case 1:
-							FilePath = @"UserBarrage\St05\FinBoss\N\04.mbg";
+							FilePath = @"UserBarrage/St05/FinBoss/N/04.mbg";
 							break;
 						case 2:
-							FilePath = @"UserBarrage\St05\FinBoss\H\04.mbg";
+							FilePath = @"UserBarrage/St05/FinBoss/H/04.mbg";
 							break;
 						case 3:
-							FilePath = @"UserBarrage\St05\FinBoss\L\04.mbg";
+							FilePath = @"UserBarrage/St05/FinBoss/L/04.mbg";
 							break;
 						case 4:
 						default:
-							FilePath = @"UserBarrage\St05\FinBoss\Ultra\04.mbg";
+							FilePath = @"UserBarrage/St05/FinBoss/Ultra/04.mbg";
 							break;
 					}
 					CS_Data CSData = new CS_Data(FilePath);
@@ -478,20 +477,20 @@ namespace Shooting.Planes.BossStory
                     switch ((int)Difficulty)
 					{
 						case 0:
-							FilePath = @"UserBarrage\St05\FinBoss\E\042.mbg";
+							FilePath = @"UserBarrage/St05/FinBoss/E/042.mbg";
 							break;
 						case 1:
-							FilePath = @"UserBarrage\St05\FinBoss\N\042.mbg";
+							FilePath = @"UserBarrage/St05/FinBoss/N/042.mbg";
 							break;
 						case 2:
-							FilePath = @"UserBarrage\St05\FinBoss\H\042.mbg";
+							FilePath = @"UserBarrage/St05/FinBoss/H/042.mbg";
 							break;
 						case 3:
-							FilePath = @"UserBarrage\St05\FinBoss\L\042.mbg";
+							FilePath = @"UserBarrage/St05/FinBoss/L/042.mbg";
 							break;
 						case 4:
 						default:
-							FilePath = @"UserBarrage\St05\FinBoss\Ultra\042.mbg";
+							FilePath = @"UserBarrage/St05/FinBoss/Ultra/042.mbg";
 							break;
 					}
 					CSData = new CS_Data(FilePath);
@@ -501,20 +500,20 @@ namespace Shooting.Planes.BossStory
 					switch ((int)Difficulty)
 					{
 						case 0:
-							FilePath = @"UserBarrage\St05\FinBoss\E\040.mbg";
+							FilePath = @"UserBarrage/St05/FinBoss/E/040.mbg";
 							break;
 						case 1:
-							FilePath = @"UserBarrage\St05\FinBoss\N\040.mbg";
+							FilePath = @"UserBarrage/St05/FinBoss/N/040.mbg";
 							break;
 						case 2:
-							FilePath = @"UserBarrage\St05\FinBoss\H\040.mbg";
+							FilePath = @"UserBarrage/St05/FinBoss/H/040.mbg";
 							break;
 						case 3:
-							FilePath = @"UserBarrage\St05\FinBoss\L\040.mbg";
+							FilePath = @"UserBarrage/St05/FinBoss/L/040.mbg";
 							break;
 						case 4:
 						default:
-							FilePath = @"UserBarrage\St05\FinBoss\Ultra\040.mbg";
+							FilePath = @"UserBarrage/St05/FinBoss/Ultra/040.mbg";
 							break;
 					}
 					CSData = new CS_Data(FilePath);
@@ -602,7 +601,7 @@ namespace Shooting.Planes.BossStory
 		public override void GiveEndEffect()
 		{
             StageData.SlowMode = 300;
-            MagicCircle.GetComponent<Shooting.Planes.Effect.MagicCircle>().GiveEndEffect();
+            MagicCircle.GetComponent<Shooting.MagicCircle>().GiveEndEffect();
 			base.GiveEndEffect();
             StageData.InterfaceTrans = 255;
             StageData.OnPractice = true;

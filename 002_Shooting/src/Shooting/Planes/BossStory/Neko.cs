@@ -89,7 +89,7 @@ namespace Shooting.Planes.BossStory
                     ObjectManager.Instance.Generate_EnergyCharge((new MyColor(160, 255, 255)).ToUnityColor(), Boss.GamePosition);
                     SoundManager.Instance.SoundPlay("se_ch02.wav");
 
-                    string barragefilepath = "UserBarrage\\St0\\MidBoss\\01.brg";
+                    string barragefilepath = "UserBarrage/St0/MidBoss/01.brg";
                     CS_Data cs = StageData.LoadCS(barragefilepath);
                     ObjectManager.Instance.Generate_CSController(cs, GamePosition, true);
                 }
@@ -183,7 +183,7 @@ namespace Shooting.Planes.BossStory
                 }
                 if (Time == 60)
                 {
-                    string barragefilepath = "UserBarrage\\St0\\FinBoss\\01.brg";
+                    string barragefilepath = "UserBarrage/St0/FinBoss/01.brg";
                     CS_Data cs = StageData.LoadCS(barragefilepath);
                     ObjectManager.Instance.Generate_CSController(cs, GamePosition, true);
                 }
@@ -219,7 +219,7 @@ namespace Shooting.Planes.BossStory
                 }
                 if (Time == 80)
                 {
-                    string barragefilepath = "UserBarrage\\St0\\FinBoss\\02.brg";
+                    string barragefilepath = "UserBarrage/St0/FinBoss/02.brg";
                     CS_Data cs = StageData.LoadCS(barragefilepath);
                     ObjectManager.Instance.Generate_CSController(cs, GamePosition, true);
                 }
@@ -261,7 +261,7 @@ namespace Shooting.Planes.BossStory
                 }
                 if (Time == 80)
                 {
-                    string barragefilepath = "UserBarrage\\St0\\FinBoss\\03.brg";
+                    string barragefilepath = "UserBarrage/St0/FinBoss/03.brg";
                     CS_Data cs = StageData.LoadCS(barragefilepath);
                     ObjectManager.Instance.Generate_CSController(cs, GamePosition, true);
                 }
@@ -296,7 +296,7 @@ namespace Shooting.Planes.BossStory
                 }
                 if (Time == 80)
                 {
-                    string barragefilepath = "UserBarrage\\St0\\FinBoss\\04.brg";
+                    string barragefilepath = "UserBarrage/St0/FinBoss/04.brg";
                     CS_Data cs = StageData.LoadCS(barragefilepath);
                     //为了消去打拐杖时的视线遮挡
                     ObjectManager.Instance.Generate_CSController(cs, new Vector2(0f, -112f), true);
@@ -333,7 +333,7 @@ namespace Shooting.Planes.BossStory
                 }
                 if (Time == 80)
                 {
-                    string barragefilepath = "UserBarrage\\St0\\FinBoss\\05.brg";
+                    string barragefilepath = "UserBarrage/St0/FinBoss/05.brg";
                     CS_Data cs = StageData.LoadCS(barragefilepath);
                     ObjectManager.Instance.Generate_CSController(cs, GamePosition, true);
                 }
@@ -368,7 +368,7 @@ namespace Shooting.Planes.BossStory
                 }
                 if (Time == 80)
                 {
-                    string barragefilepath = "UserBarrage\\St0\\FinBoss\\06.brg";
+                    string barragefilepath = "UserBarrage/St0/FinBoss/06.brg";
                     CS_Data cs = StageData.LoadCS(barragefilepath);
                     ObjectManager.Instance.Generate_CSController(cs, GamePosition, true);
                 }
@@ -399,7 +399,7 @@ namespace Shooting.Planes.BossStory
                 //初始化动画
                 if (Time == 80)
                 {
-                    string barragefilepath = "UserBarrage\\St0\\FinBoss\\07.brg";
+                    string barragefilepath = "UserBarrage/St0/FinBoss/07.brg";
                     CS_Data cs = StageData.LoadCS(barragefilepath);
                     ObjectManager.Instance.Generate_CSController(cs, GamePosition, true);
                 }
@@ -524,7 +524,7 @@ namespace Shooting.Planes.BossStory
             // that tick.
             if (Time == 83)
             {
-                string barragefilepath = "UserBarrage\\St0\\MidBoss\\1F.brg";
+                string barragefilepath = "UserBarrage/St0/MidBoss/1F.brg";
                 CS_Data cs = StageData.LoadCS(barragefilepath);
                 ObjectManager.Instance.Generate_CSController(cs, new Vector2(0f, -112f), true);
             }

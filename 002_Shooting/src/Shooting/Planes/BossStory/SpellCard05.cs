@@ -39,21 +39,21 @@ namespace Shooting.Planes.BossStory
                 string barragefilepath;
                 switch ((int)Difficulty)
                 {
-                    case 0: barragefilepath = "UserBarrage\\St05\\FinBoss\\E\\1F.mbg"; break;
-                    case 1: barragefilepath = "UserBarrage\\St05\\FinBoss\\N\\1F.mbg"; break;
-                    case 2: barragefilepath = "UserBarrage\\St05\\FinBoss\\H\\1F.mbg"; break;
-                    case 3: barragefilepath = "UserBarrage\\St05\\FinBoss\\L\\1F.mbg"; break;
-                    default: barragefilepath = "UserBarrage\\St05\\FinBoss\\Ultra\\1F.mbg"; break;
+                    case 0: barragefilepath = "UserBarrage/St05/FinBoss/E/1F.mbg"; break;
+                    case 1: barragefilepath = "UserBarrage/St05/FinBoss/N/1F.mbg"; break;
+                    case 2: barragefilepath = "UserBarrage/St05/FinBoss/H/1F.mbg"; break;
+                    case 3: barragefilepath = "UserBarrage/St05/FinBoss/L/1F.mbg"; break;
+                    default: barragefilepath = "UserBarrage/St05/FinBoss/Ultra/1F.mbg"; break;
                 }
                 CS_Data cs = new CS_Data(barragefilepath);
                 CSEmitterController controller = ObjectManager.Instance.Generate_CSController(cs, new Vector2(0f, -96f));
                 switch ((int)Difficulty)
                 {
-                    case 0: barragefilepath = "UserBarrage\\St05\\FinBoss\\E\\1F2.mbg"; break;
-                    case 1: barragefilepath = "UserBarrage\\St05\\FinBoss\\N\\1F2.mbg"; break;
-                    case 2: barragefilepath = "UserBarrage\\St05\\FinBoss\\H\\1F2.mbg"; break;
-                    case 3: barragefilepath = "UserBarrage\\St05\\FinBoss\\L\\1F2.mbg"; break;
-                    default: barragefilepath = "UserBarrage\\St05\\FinBoss\\Ultra\\1F2.mbg"; break;
+                    case 0: barragefilepath = "UserBarrage/St05/FinBoss/E/1F2.mbg"; break;
+                    case 1: barragefilepath = "UserBarrage/St05/FinBoss/N/1F2.mbg"; break;
+                    case 2: barragefilepath = "UserBarrage/St05/FinBoss/H/1F2.mbg"; break;
+                    case 3: barragefilepath = "UserBarrage/St05/FinBoss/L/1F2.mbg"; break;
+                    default: barragefilepath = "UserBarrage/St05/FinBoss/Ultra/1F2.mbg"; break;
                 }
                 cs = new CS_Data(barragefilepath);
                 controller = ObjectManager.Instance.Generate_CSController(cs, new Vector2(0f, -96f));
@@ -111,21 +111,21 @@ namespace Shooting.Planes.BossStory
                 string barragefilepath;
                 switch ((int)Difficulty)
                 {
-                    case 0: barragefilepath = "UserBarrage\\St05\\FinBoss\\E\\2F.mbg"; break;
-                    case 1: barragefilepath = "UserBarrage\\St05\\FinBoss\\N\\2F.mbg"; break;
-                    case 2: barragefilepath = "UserBarrage\\St05\\FinBoss\\H\\2F.mbg"; break;
-                    case 3: barragefilepath = "UserBarrage\\St05\\FinBoss\\L\\2F.mbg"; break;
-                    default: barragefilepath = "UserBarrage\\St05\\FinBoss\\Ultra\\2F.mbg"; break;
+                    case 0: barragefilepath = "UserBarrage/St05/FinBoss/E/2F.mbg"; break;
+                    case 1: barragefilepath = "UserBarrage/St05/FinBoss/N/2F.mbg"; break;
+                    case 2: barragefilepath = "UserBarrage/St05/FinBoss/H/2F.mbg"; break;
+                    case 3: barragefilepath = "UserBarrage/St05/FinBoss/L/2F.mbg"; break;
+                    default: barragefilepath = "UserBarrage/St05/FinBoss/Ultra/2F.mbg"; break;
                 }
                 CS_Data cs = new CS_Data(barragefilepath);
                 ObjectManager.Instance.Generate_CSController(cs, new Vector2(0f, -96f));
                 switch ((int)Difficulty)
                 {
-                    case 0: barragefilepath = "UserBarrage\\St05\\FinBoss\\E\\2F2.mbg"; break;
-                    case 1: barragefilepath = "UserBarrage\\St05\\FinBoss\\N\\2F2.mbg"; break;
-                    case 2: barragefilepath = "UserBarrage\\St05\\FinBoss\\H\\2F2.mbg"; break;
-                    case 3: barragefilepath = "UserBarrage\\St05\\FinBoss\\L\\2F2.mbg"; break;
-                    default: barragefilepath = "UserBarrage\\St05\\FinBoss\\Ultra\\2F2.mbg"; break;
+                    case 0: barragefilepath = "UserBarrage/St05/FinBoss/E/2F2.mbg"; break;
+                    case 1: barragefilepath = "UserBarrage/St05/FinBoss/N/2F2.mbg"; break;
+                    case 2: barragefilepath = "UserBarrage/St05/FinBoss/H/2F2.mbg"; break;
+                    case 3: barragefilepath = "UserBarrage/St05/FinBoss/L/2F2.mbg"; break;
+                    default: barragefilepath = "UserBarrage/St05/FinBoss/Ultra/2F2.mbg"; break;
                 }
                 cs = new CS_Data(barragefilepath);
                 // The second file is emitted from the boss's current position rather than the
@@ -176,11 +176,11 @@ namespace Shooting.Planes.BossStory
                 string barragefilepath;
                 switch ((int)Difficulty)
                 {
-                    case 0: barragefilepath = "UserBarrage\\St05\\FinBoss\\E\\3F.mbg"; break;
-                    case 1: barragefilepath = "UserBarrage\\St05\\FinBoss\\N\\3F.mbg"; break;
-                    case 2: barragefilepath = "UserBarrage\\St05\\FinBoss\\H\\3F.mbg"; break;
-                    case 3: barragefilepath = "UserBarrage\\St05\\FinBoss\\L\\3F.mbg"; break;
-                    default: barragefilepath = "UserBarrage\\St05\\FinBoss\\Ultra\\3F.mbg"; break;
+                    case 0: barragefilepath = "UserBarrage/St05/FinBoss/E/3F.mbg"; break;
+                    case 1: barragefilepath = "UserBarrage/St05/FinBoss/N/3F.mbg"; break;
+                    case 2: barragefilepath = "UserBarrage/St05/FinBoss/H/3F.mbg"; break;
+                    case 3: barragefilepath = "UserBarrage/St05/FinBoss/L/3F.mbg"; break;
+                    default: barragefilepath = "UserBarrage/St05/FinBoss/Ultra/3F.mbg"; break;
                 }
                 CS_Data cs = new CS_Data(barragefilepath);
                 ObjectManager.Instance.Generate_CSController(cs, new Vector2(0f, -96f));
@@ -244,11 +244,11 @@ namespace Shooting.Planes.BossStory
                 string barragefilepath;
                 switch ((int)Difficulty)
                 {
-                    case 0: barragefilepath = "UserBarrage\\St05\\FinBoss\\E\\4F.mbg"; break;
-                    case 1: barragefilepath = "UserBarrage\\St05\\FinBoss\\N\\4F.mbg"; break;
-                    case 2: barragefilepath = "UserBarrage\\St05\\FinBoss\\H\\4F.mbg"; break;
-                    case 3: barragefilepath = "UserBarrage\\St05\\FinBoss\\L\\4F.mbg"; break;
-                    default: barragefilepath = "UserBarrage\\St05\\FinBoss\\Ultra\\4F.mbg"; break;
+                    case 0: barragefilepath = "UserBarrage/St05/FinBoss/E/4F.mbg"; break;
+                    case 1: barragefilepath = "UserBarrage/St05/FinBoss/N/4F.mbg"; break;
+                    case 2: barragefilepath = "UserBarrage/St05/FinBoss/H/4F.mbg"; break;
+                    case 3: barragefilepath = "UserBarrage/St05/FinBoss/L/4F.mbg"; break;
+                    default: barragefilepath = "UserBarrage/St05/FinBoss/Ultra/4F.mbg"; break;
                 }
                 CS_Data cs = new CS_Data(barragefilepath);
                 ObjectManager.Instance.Generate_CSController(cs, new Vector2(0f, -96f));
@@ -406,11 +406,11 @@ namespace Shooting.Planes.BossStory
                 string barragefilepath;
                 switch ((int)Difficulty)
                 {
-                    case 0: barragefilepath = "UserBarrage\\St05\\FinBoss\\E\\5F.mbg"; break;
-                    case 1: barragefilepath = "UserBarrage\\St05\\FinBoss\\N\\5F.mbg"; break;
-                    case 2: barragefilepath = "UserBarrage\\St05\\FinBoss\\H\\5F.mbg"; break;
-                    case 3: barragefilepath = "UserBarrage\\St05\\FinBoss\\L\\5F.mbg"; break;
-                    default: barragefilepath = "UserBarrage\\St05\\FinBoss\\Ultra\\5F.mbg"; break;
+                    case 0: barragefilepath = "UserBarrage/St05/FinBoss/E/5F.mbg"; break;
+                    case 1: barragefilepath = "UserBarrage/St05/FinBoss/N/5F.mbg"; break;
+                    case 2: barragefilepath = "UserBarrage/St05/FinBoss/H/5F.mbg"; break;
+                    case 3: barragefilepath = "UserBarrage/St05/FinBoss/L/5F.mbg"; break;
+                    default: barragefilepath = "UserBarrage/St05/FinBoss/Ultra/5F.mbg"; break;
                 }
                 CS_Data cs = new CS_Data(barragefilepath);
                 ObjectManager.Instance.Generate_CSController(cs, new Vector2(0f, -96f));
@@ -426,11 +426,11 @@ namespace Shooting.Planes.BossStory
                     string barragefilepath;
                     switch ((int)Difficulty)
                     {
-                        case 0: barragefilepath = "UserBarrage\\St05\\FinBoss\\E\\5F2.mbg"; break;
-                        case 1: barragefilepath = "UserBarrage\\St05\\FinBoss\\N\\5F2.mbg"; break;
-                        case 2: barragefilepath = "UserBarrage\\St05\\FinBoss\\H\\5F2.mbg"; break;
-                        case 3: barragefilepath = "UserBarrage\\St05\\FinBoss\\L\\5F2.mbg"; break;
-                        default: barragefilepath = "UserBarrage\\St05\\FinBoss\\Ultra\\5F2.mbg"; break;
+                        case 0: barragefilepath = "UserBarrage/St05/FinBoss/E/5F2.mbg"; break;
+                        case 1: barragefilepath = "UserBarrage/St05/FinBoss/N/5F2.mbg"; break;
+                        case 2: barragefilepath = "UserBarrage/St05/FinBoss/H/5F2.mbg"; break;
+                        case 3: barragefilepath = "UserBarrage/St05/FinBoss/L/5F2.mbg"; break;
+                        default: barragefilepath = "UserBarrage/St05/FinBoss/Ultra/5F2.mbg"; break;
                     }
                     CS_Data cs = new CS_Data(barragefilepath);
                     ObjectManager.Instance.Generate_CSController(cs, new Vector2(0f, -96f));

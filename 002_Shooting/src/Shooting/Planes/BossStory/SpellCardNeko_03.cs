@@ -44,7 +44,7 @@ namespace Shooting.Planes.BossStory
             if (Time == 80)
             {
                 //путь к файлу
-                string Way = "UserBarrage\\St0\\FinBoss\\2F.brg";
+                string Way = "UserBarrage/St0/FinBoss/2F.brg";
                 CS_Data L = StageData.LoadCS(Way);
                 ObjectManager.Instance.Generate_CSController(L, new Vector2(0, -112f), false, false);
             }

@@ -40,7 +40,7 @@ namespace Shooting.Planes.BossStory
             // The equality test keeps this to a single load on tick 80.
             if (Time == 80)
             {
-                string Way = "UserBarrage\\St0\\FinBoss\\5F.brg";
+                string Way = "UserBarrage/St0/FinBoss/5F.brg";
                 CS_Data L = StageData.LoadCS(Way);
                 ObjectManager.Instance.Generate_CSController(L, new Vector2(0, -112f), false, false);
             }

@@ -42,7 +42,7 @@ namespace Shooting.Planes.BossStory
             if (Time == 80)
             {
                 //路径到文件
-                string Way = "UserBarrage\\St0\\FinBoss\\6F.brg";
+                string Way = "UserBarrage/St0/FinBoss/6F.brg";
                 CS_Data L = StageData.LoadCS(Way);
                 ObjectManager.Instance.Generate_CSController(L, new Vector2(0, -112f), false, false);
             }

@@ -41,7 +41,7 @@ namespace Shooting.Planes.BossStory
             if (Time == 80)
             {
                 //路径到文件
-                string Way = "UserBarrage\\St0\\FinBoss\\7F.brg";
+                string Way = "UserBarrage/St0/FinBoss/7F.brg";
                 CS_Data L = StageData.LoadCS(Way);
                 ObjectManager.Instance.Generate_CSController(L, new Vector2(0, -112f), false, false);
             }

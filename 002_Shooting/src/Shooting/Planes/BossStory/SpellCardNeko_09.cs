@@ -50,19 +50,19 @@ namespace Shooting.Planes.BossStory
             {
                 CS_Data L;
                 //путь к файлу
-                string Way = "UserBarrage\\St0\\FinBoss\\8F.brg";
+                string Way = "UserBarrage/St0/FinBoss/8F.brg";
                 L = StageData.LoadCS(Way);
                 ObjectManager.Instance.Generate_CSController(L, new Vector2(0, -112f), false, false);
 
-                Way = "UserBarrage\\St0\\FinBoss\\8F-1.brg";
+                Way = "UserBarrage/St0/FinBoss/8F-1.brg";
                 L = StageData.LoadCS(Way);
                 ObjectManager.Instance.Generate_CSController(L, new Vector2(0, -112f), false, false);
 
-                Way = "UserBarrage\\St0\\FinBoss\\8F-2.brg";
+                Way = "UserBarrage/St0/FinBoss/8F-2.brg";
                 L = StageData.LoadCS(Way);
                 ObjectManager.Instance.Generate_CSController(L, new Vector2(0, -112f), false, false);
 
-                Way = "UserBarrage\\St0\\FinBoss\\8F-3.brg";
+                Way = "UserBarrage/St0/FinBoss/8F-3.brg";
                 L = StageData.LoadCS(Way);
                 ObjectManager.Instance.Generate_CSController(L, new Vector2(0, -112f), false, false);
             }
@@ -83,7 +83,7 @@ namespace Shooting.Planes.BossStory
             Boss.TransparentVelocity = 20f;
             WarpController.WarpEnabled = true;
             Boss.BackFire.SetActive(true);
-            BackGround.Background3D_Manager.Instance.Enabled3D = true;
+            Background3D_Manager.Instance.Enabled3D = true;
 
         }
     }

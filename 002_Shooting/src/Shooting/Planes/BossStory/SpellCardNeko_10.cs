@@ -63,7 +63,7 @@ namespace Shooting.Planes.BossStory
                 Boss.DestPoint = new Vector2(0f, -112f);
                 Boss.Velocity = 2.5f;
                 //путь к файлу
-                string Way = "UserBarrage\\St0\\FinBoss\\9F-0.brg";
+                string Way = "UserBarrage/St0/FinBoss/9F-0.brg";
                 CS_Data L = StageData.LoadCS(Way);
                 ObjectManager.Instance.Generate_CSController(L, new Vector2(0, -112f), false, false);
             }
@@ -71,7 +71,7 @@ namespace Shooting.Planes.BossStory
             else if (Time == 160)
             {
                 Boss.Armon = 0.86f;
-                string Way = "UserBarrage\\St0\\FinBoss\\9F.brg";
+                string Way = "UserBarrage/St0/FinBoss/9F.brg";
                 CS_Data L = StageData.LoadCS(Way);
                 ObjectManager.Instance.Generate_CSController(L, new Vector2(0, -112f), false, false);
             }
@@ -85,7 +85,7 @@ namespace Shooting.Planes.BossStory
                 ClearEmitter();
                 flag = 4;
 
-                string Way = "UserBarrage\\St0\\FinBoss\\9F-5.brg";
+                string Way = "UserBarrage/St0/FinBoss/9F-5.brg";
                 CS_Data L = StageData.LoadCS(Way);
                 ObjectManager.Instance.Generate_CSController(L, new Vector2(0, -112f), false, false);
             }
@@ -94,7 +94,7 @@ namespace Shooting.Planes.BossStory
                 ClearEmitter();
                 flag = 3;
 
-                string Way = "UserBarrage\\St0\\FinBoss\\9F-4.brg";
+                string Way = "UserBarrage/St0/FinBoss/9F-4.brg";
                 CS_Data L = StageData.LoadCS(Way);
                 ObjectManager.Instance.Generate_CSController(L, new Vector2(0, -112f), false, false);
             }
@@ -103,7 +103,7 @@ namespace Shooting.Planes.BossStory
                 ClearEmitter();
                 flag = 2;
 
-                string Way = "UserBarrage\\St0\\FinBoss\\9F-3.brg";
+                string Way = "UserBarrage/St0/FinBoss/9F-3.brg";
                 CS_Data L = StageData.LoadCS(Way);
                 ObjectManager.Instance.Generate_CSController(L, new Vector2(0, -112f), false, false);
             }
@@ -112,7 +112,7 @@ namespace Shooting.Planes.BossStory
                 ClearEmitter();
                 flag = 1;
 
-                string Way = "UserBarrage\\St0\\FinBoss\\9F-2.brg";
+                string Way = "UserBarrage/St0/FinBoss/9F-2.brg";
                 CS_Data L = StageData.LoadCS(Way);
                 ObjectManager.Instance.Generate_CSController(L, new Vector2(0, -112f), false, false);
             }

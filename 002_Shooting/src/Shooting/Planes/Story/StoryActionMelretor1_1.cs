@@ -31,7 +31,7 @@ namespace Shooting.Planes.Story
             if (Story.Time == Story.SData.ConversationList.Count)
             {
                 BGMPlayer.Instance.Volume = GlobalDataPackage.SettingData.BGMVolume;
-                string Dir = "UserBarrage\\1-1\\02.brg";
+                string Dir = "UserBarrage/1-1/02.brg";
                 CS_Data cs_Data = new CS_Data(Dir);
                 CSEmitterController controller = ObjectManager.Instance.Generate_CSController(cs_Data, false, true);
                 controller.Time = 0;

@@ -1,0 +1,156 @@
+// The start: plays the part of Unity's player. It registers the scenes (Scenes.cs), loads the first
+// one, feeds the keys of a keys file frame by frame, runs the frames and prints what a player would
+// see at each scene change and at the end.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+namespace Host
+{
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            string first = null, game = null, keysFile = null, add = null;
+            int frames = 3000;
+            for (int i = 0; i < args.Length; i++)
+            {
+                switch (args[i])
+                {
+                    case "--game": game = args[++i]; break;
+                    case "--keys": keysFile = args[++i]; break;
+                    case "--frames": frames = int.Parse(args[++i]); break;
+                    case "--add": add = args[++i]; break;
+                    default: first = args[i]; break;
+                }
+            }
+            if (first == null)
+            {
+                Console.Error.WriteLine("usage: Host.exe <first scene> [--game Touhou|ProjectMelretor|BarrageMusical] [--keys FILE] [--frames N] [--add TYPE]");
+                return 2;
+            }
+            Run run = new Run(first, game, keysFile == null ? new KeyPlan() : KeyPlan.Parse(File.ReadAllLines(keysFile)), add);
+            run.SceneChanged += name => Console.Write(View.Describe());
+            run.Frames(frames);
+            Console.Write(View.Describe());
+            return 0;
+        }
+    }
+
+    /// <summary> One run of the game: the scenes registered, the first one loaded, keys fed per frame. </summary>
+    public class Run
+    {
+        public readonly KeyPlan Keys;
+        public int Frame { get; private set; }
+        public event Action<string> SceneChanged;
+
+        public Run(string firstScene, string game = null, KeyPlan keys = null, string addType = null)
+        {
+            Engine.Reset();
+            Keys = keys ?? new KeyPlan();
+            if (game != null)
+                Shooting.GlobalDataPackage.GameName = (GameType)Enum.Parse(typeof(GameType), game);
+            Scenes.Register();
+            Engine.SceneLoaded += name => SceneChanged?.Invoke(name);
+            SceneManager.LoadScene(firstScene);
+            if (addType != null)
+                new GameObject(addType).AddComponent(FindType(addType));
+        }
+
+        static Type FindType(string name)
+        {
+            return typeof(Shooting.GlobalDataPackage).Assembly.GetTypes().First(t => t.Name == name || t.FullName == name);
+        }
+
+        /// <summary> Runs n frames (or fewer, if the game quits). </summary>
+        public void Frames(int n)
+        {
+            for (int i = 0; i < n && !Engine.QuitRequested; i++)
+            {
+                Frame++;
+                Input.SetKeys(Keys.At(Frame));
+                Engine.Frame();
+            }
+        }
+
+        /// <summary> Runs frames until the condition holds, at most n; true if it held. </summary>
+        public bool Until(Func<bool> condition, int n = 3000)
+        {
+            for (int i = 0; i < n && !condition() && !Engine.QuitRequested; i++)
+                Frames(1);
+            return condition();
+        }
+    }
+
+    /// <summary> The keys file: lines "FROM-TO KEY [KEY...]", frame numbers counted from 1, inclusive. </summary>
+    public class KeyPlan
+    {
+        readonly List<Tuple<int, int, KeyCode[]>> spans = new List<Tuple<int, int, KeyCode[]>>();
+
+        public static KeyPlan Parse(IEnumerable<string> lines)
+        {
+            KeyPlan plan = new KeyPlan();
+            foreach (string line in lines.Select(l => l.Trim()).Where(l => l.Length > 0 && !l.StartsWith("#")))
+            {
+                string[] parts = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+                string[] range = parts[0].Split('-');
+                plan.Hold(int.Parse(range[0]), int.Parse(range[range.Length - 1]),
+                    parts.Skip(1).Select(k => (KeyCode)Enum.Parse(typeof(KeyCode), k, true)).ToArray());
+            }
+            return plan;
+        }
+
+        public KeyPlan Hold(int from, int to, params KeyCode[] keys)
+        {
+            spans.Add(Tuple.Create(from, to, keys));
+            return this;
+        }
+
+        public IEnumerable<KeyCode> At(int frame)
+        {
+            return spans.Where(s => s.Item1 <= frame && frame <= s.Item2).SelectMany(s => s.Item3).Distinct();
+        }
+    }
+
+    /// <summary> What a player would see: the scene, every active text and every visible sprite, in screen order. </summary>
+    public static class View
+    {
+        public static List<string> Texts()
+        {
+            return Visible<UnityEngine.UI.Text>(t => t.enabled, t => t.text)
+                .Concat(Visible<TMPro.TMP_Text>(t => t.enabled, t => t.text))
+                .InScreenOrder().Where(t => !string.IsNullOrEmpty(t)).ToList();
+        }
+
+        public static List<string> Sprites()
+        {
+            return Visible<SpriteRenderer>(r => r.enabled && r.sprite != null && r.color.a > 0,
+                    r => string.Format("{0} ({1:0}, {2:0})", r.sprite.name, r.transform.position.x * 100, -r.transform.position.y * 100))
+                .InScreenOrder().ToList();
+        }
+
+        static IEnumerable<Tuple<Vector2, string>> Visible<T>(Func<T, bool> shown, Func<T, string> describe) where T : Component
+        {
+            return Engine.Objects.Where(g => g.activeInHierarchy)
+                .SelectMany(g => g.GetComponents<T>()).Where(shown)
+                .Select(c => Tuple.Create((Vector2)c.transform.position, describe(c)));
+        }
+
+        /// <summary> Top to bottom, then left to right. </summary>
+        static IEnumerable<string> InScreenOrder(this IEnumerable<Tuple<Vector2, string>> items)
+        {
+            return items.OrderByDescending(p => Math.Round(p.Item1.y, 2)).ThenBy(p => p.Item1.x).Select(p => p.Item2);
+        }
+
+        public static string Describe()
+        {
+            var lines = new List<string> { "== scene " + SceneManager.GetActiveScene().name };
+            lines.AddRange(Texts().Select(t => "text   " + t.Replace("\n", " / ")));
+            lines.AddRange(Sprites().Select(s => "sprite " + s));
+            return string.Join(Environment.NewLine, lines) + Environment.NewLine;
+        }
+    }
+}

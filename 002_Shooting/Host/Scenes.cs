@@ -1,0 +1,74 @@
+// The scenes of the Unity project, built in code: one builder per scene name the game loads.
+// Each makes only the objects that the scene's scripts need, with the field values and the Button
+// wiring that the scene files would hold.
+using System;
+using Shooting;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
+
+namespace Host
+{
+    public static partial class Scenes
+    {
+        public static void Register()
+        {
+            Add("Splash", Splash);
+            Add("Title", Title);
+            Add("MenuMainTouhou", MenuMainTouhou);
+            Prefabs.Build();
+            Add("TouhouStage", TouhouStage);
+            Add("STG", STG);
+            Add("MelretorStage01", MelretorStage01);
+        }
+
+        static void Add(string name, Action build)
+        {
+            SceneManager.Register(name, () =>
+            {
+                Persistent();
+                build();
+                Make.Finish();
+            });
+        }
+
+        /// <summary>
+        /// The singletons that the first scene of each game holds and keeps (DontDestroyOnLoad);
+        /// made once, whichever scene comes first.
+        /// </summary>
+        static void Persistent()
+        {
+            if (BGMPlayer.Instance != null)
+                return;
+            GameObject bgm = Make.Root("BGMPlayer");
+            bgm.Add<BGMPlayer>(p => p.ado = bgm.Add<AudioSource>());
+            Make.Root("SoundManager").Add<SoundManager>();
+            Make.Root("SpriteManager").Add<SpriteManager>();
+            Make.Root("SteamManager").Add<SteamManager>();
+            Make.Root("SteamStatsAndAchievements").Add<SteamStatsAndAchievements>();
+            Make.Root("ScreenShot").Add<ScreenShot>();
+        }
+
+        /// <summary> The EventSystem every menu scene holds; it drives the selection and Submit. </summary>
+        static void Events()
+        {
+            Make.Root("EventSystem").Add<EventSystem>();
+        }
+
+        static void Splash()
+        {
+            Make.Root("Splash").Add<Shooting.Splash>(s => s.gameObject.Picture("Splash"));
+        }
+
+        /// <summary> The title card between the splash and the main menu, which it loads after a while. </summary>
+        static void Title()
+        {
+            Make.Root("Title").Add<SceneChanger>(c =>
+            {
+                c.gameObject.Picture("Title");
+                c.NextScene = "MenuMainTouhou";
+                c.WaitTime = 1000;
+            });
+        }
+    }
+}

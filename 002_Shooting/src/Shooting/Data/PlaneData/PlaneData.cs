@@ -1,0 +1,4 @@
+// Named by using directives (MenuStageSelectA.cs); nothing in it is used.
+namespace Shooting.Data.PlaneData
+{
+}

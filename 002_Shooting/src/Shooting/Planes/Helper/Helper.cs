@@ -1,0 +1,4 @@
+// Named by using directives (BossFrenio.cs); nothing in it is used.
+namespace Shooting.Planes.Helper
+{
+}

@@ -458,7 +458,6 @@ namespace Host
             where TPlane : BaseMyPlane where TSub : BaseSubPlane
         {
             GameObject g = Make.Prefab(name + weapon).At(0, -1.9f);
-            g.tag = "MyPlane";
             g.Add<SpriteRenderer>();
             TPlane plane = g.Add<TPlane>(p =>
             {

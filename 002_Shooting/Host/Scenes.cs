@@ -20,6 +20,16 @@ namespace Host
             Add("TouhouStage", TouhouStage);
             Add("STG", STG);
             Add("MelretorStage01", MelretorStage01);
+            Add("MemuTitle", MemuTitle);
+            Add("MelretorMenuMain", MelretorMenuMain);
+            Add("Story01", Story01);
+            Add("Story02", Story02);
+            Add("Story03", Story03);
+            Add("MelretorStageSelectA", MelretorStageSelectA);
+            Add("MenuMain", MenuMain);
+            Add("CG", CG);
+            Add("CantSaveRep", CantSaveRep);
+            Add("StaffRoll", StaffRoll);
         }
 
         static void Add(string name, Action build)
@@ -44,15 +54,17 @@ namespace Host
             bgm.Add<BGMPlayer>(p => p.ado = bgm.Add<AudioSource>());
             Make.Root("SoundManager").Add<SoundManager>();
             Make.Root("SpriteManager").Add<SpriteManager>();
+            Make.Root("MyPlaneManager").Add<MyPlaneManager>(m => m.MyPlaneList = Prefabs.MyPlanes);
+            Make.Root("MelretorData").Add<Shooting.Data.MelretorData>();
             Make.Root("SteamManager").Add<SteamManager>();
             Make.Root("SteamStatsAndAchievements").Add<SteamStatsAndAchievements>();
             Make.Root("ScreenShot").Add<ScreenShot>();
         }
 
         /// <summary> The EventSystem every menu scene holds; it drives the selection and Submit. </summary>
-        static void Events()
+        static EventSystem Events()
         {
-            Make.Root("EventSystem").Add<EventSystem>();
+            return Make.Root("EventSystem").Add<EventSystem>();
         }
 
         static void Splash()
@@ -60,15 +72,17 @@ namespace Host
             Make.Root("Splash").Add<Shooting.Splash>(s => s.gameObject.Picture("Splash"));
         }
 
-        /// <summary> The title card between the splash and the main menu, which it loads after a while. </summary>
+        /// <summary>
+        /// The title card between the splash and the main menu: Submit (or the changer's wait)
+        /// loads the main menu.
+        /// </summary>
         static void Title()
         {
-            Make.Root("Title").Add<SceneChanger>(c =>
-            {
-                c.gameObject.Picture("Title");
-                c.NextScene = "MenuMainTouhou";
-                c.WaitTime = 1000;
-            });
+            EventSystem events = Events();
+            GameObject title = Make.Root("Title", true);
+            title.Picture("Title");
+            SceneChanger changer = title.Add<SceneChanger>(c => c.NextScene = "MenuMainTouhou");
+            events.firstSelectedGameObject = title.Item("PressStart", "Press Z", changer.ChangeScene);
         }
     }
 }

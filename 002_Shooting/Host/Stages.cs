@@ -24,7 +24,9 @@ namespace Host
             PlayCommon();
             Background3D();
             // A copy is active at once, so the stage's Awake finds it by its tag.
-            UnityEngine.Object.Instantiate(Prefabs.MyPlane(MyPlaneFullName.Reimu).gameObject).name = "MyPlane";
+            GameObject plane = UnityEngine.Object.Instantiate(Prefabs.MyPlane(MyPlaneFullName.Reimu).gameObject);
+            plane.name = "MyPlane";
+            plane.tag = "MyPlane";
             GameObject stage = Make.Root("TouhouStage");
             GameObject title = stage.Child("StageTitle").At(0, 0.5f);
             title.Add<SpriteRenderer>(r =>

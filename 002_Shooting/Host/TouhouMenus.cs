@@ -209,7 +209,9 @@ namespace Host
             MenuOptionMelretor menu = Menu<MenuOptionMelretor>("MenuOptionMelretor");
             GameObject Option(string name, string text)
             {
-                GameObject item = menu.gameObject.Item(name, text);
+                float y = 110 - 55 * menu.MenuItemObjList.Count;
+                GameObject item = menu.gameObject.Item(name, text).At(0, y);
+                item.GetComponent<MoveToPoint>().DestPoint = new Vector2(0, y);
                 item.OnSelect(() => menu.SelectedItem = item);
                 menu.MenuItemObjList.Add(item);
                 return item;

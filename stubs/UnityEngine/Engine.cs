@@ -126,6 +126,7 @@ namespace UnityEngine
             Cursor.Reset();
             QualitySettings.Reset();
             ScreenCapture.Reset();
+            Resources.Reset();
             Resetting?.Invoke();
         }
 

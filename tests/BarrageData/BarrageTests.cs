@@ -7,6 +7,8 @@ using ColorConverter = BarrageData.ColorConverter;
 
 namespace Tests.BarrageData
 {
+    using Barrage = global::BarrageData.Barrage;
+
     public class BarrageTests
     {
         static EventData Event(EventType mode, int changename, float res)

@@ -14,7 +14,7 @@ namespace Shooting
         /// The spell part starts when HealthPoint falls below this; MaxHP means a spell from the
         /// first tick.
         /// </summary>
-        public int SpellcardHP = 8000;
+        public int SpellcardHP = 3000;
         /// <summary>
         /// Phases left.
         /// </summary>
@@ -34,7 +34,7 @@ namespace Shooting
         /// </summary>
         public float Armon = 0;
         /// <summary>
-        /// Ticks per animation frame of the boss's sprite sheet.
+        /// Set by the bosses (BaseBossTouhou: 4); nothing reads it.
         /// </summary>
         public int ImageTransition;
         public GameObject BackFire;
@@ -44,7 +44,6 @@ namespace Shooting
         public override void Init()
         {
             base.Init();
-            HitEnabled = true;
             // Without an aura of its own the boss gets one that follows it, hidden until a phase
             // shows it.
             if (BackFire == null)

@@ -24,6 +24,7 @@ namespace Shooting
             {
                 Instance = this;
                 DontDestroyOnLoad(gameObject);
+                SoundVolumn = GlobalDataPackage.SettingData.SEVolume;
                 AudioClip[] Clips = Resources.LoadAll<AudioClip>("Sound");
                 foreach (AudioClip clip in Clips)
                 {

@@ -7,7 +7,7 @@ using UnityEngine.UI;
 namespace Shooting.Menu
 {
     /// <summary>
-    /// Name entry over a replay slot, then the replay is written to Replay\thf_RepFileNum.rpy.
+    /// Name entry over a replay slot, then the replay is written to Replay/thf_RepFileNum.rpy.
     /// Up/Down change the letter under the cursor, Left/Right move the cursor, Submit saves, Cancel
     /// or Pause goes back unsaved. Either way the parent list comes back with ParentButton selected.
     /// </summary>
@@ -103,7 +103,7 @@ namespace Shooting.Menu
         /// </summary>
         protected virtual void Save(string Name)
         {
-            string fileName = "Replay\\thf_" + RepFileNum + ".rpy";
+            string fileName = "Replay/thf_" + RepFileNum + ".rpy";
             StageDataPackage stageData = GlobalDataPackage.PresentStageData;
             ReplayInfo info = stageData.RepInfo;
             DateTime now = DateTime.Now;

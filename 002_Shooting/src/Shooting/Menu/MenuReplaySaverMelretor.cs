@@ -17,7 +17,7 @@ namespace Shooting.Menu
         {
             SetParentInterface();
 
-            // 25 slots, saved as Replay\thf_01.rpy through thf_25.rpy.
+            // 25 slots, saved as Replay/thf_01.rpy through thf_25.rpy.
             int itemCount = 25;
             for (int i = 0; i < itemCount; i++)
             {

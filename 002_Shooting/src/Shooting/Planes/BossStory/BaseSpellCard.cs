@@ -22,11 +22,9 @@ namespace Shooting.Planes.BossStory
         public override void Init()
         {
             base.Init();
-            GamePosition = Vector2.zero;
-            Velocity = 0;
+            // Not a target: no hits, and bullet removers cannot wear it down.
             HealthPoint = 1000000;
             HitEnabled = false;
-            Time = 0;
             StartMissCount = MyPlane.MissCount;
             StartBombCount = MyPlane.BombCount;
             SpellCardTitle.Failed = false;

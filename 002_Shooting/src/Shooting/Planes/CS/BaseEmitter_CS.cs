@@ -442,6 +442,7 @@ namespace Shooting.Planes.CS
             else if (ObjectManager.Instance.Cathe_Bullet.Count > 0)
             {
                 bullet = ObjectManager.Instance.Cathe_Bullet.Dequeue();
+                bullet.PositionChanged = true;
                 bullet.SetEnable(true);
             }
             else

@@ -49,6 +49,8 @@ namespace Shooting.Planes.EnemyPlane
             if (!Enabled) return;
             base.Ctrl();
             if (Disposed) return;
+            // The events of the pattern that fired this enemy.
+            EventCtrl();
             TextureCtrl();
         }
 

@@ -487,7 +487,10 @@ namespace Host
                 t.MyPlane = plane;
             });
             // The focus marker moves with the plane (MotionLinked: its game position follows its transform).
-            g.Child("Center").Picture("MyPlaneCenter").gameObject.Add<MyPlaneCenter>(c => c.MotionLinked = true);
+            // Hidden (alpha 0) until focus mode shows it.
+            SpriteRenderer center = g.Child("Center").Picture("MyPlaneCenter");
+            center.color = new Color(1, 1, 1, 0);
+            center.gameObject.Add<MyPlaneCenter>(c => c.MotionLinked = true);
             return plane;
         }
 

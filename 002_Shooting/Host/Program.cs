@@ -45,7 +45,9 @@ namespace Host
     {
         public readonly KeyPlan Keys;
         public int Frame { get; private set; }
+        /// <summary> Raised after the first frame of each scene loaded, the first one included. </summary>
         public event Action<string> SceneChanged;
+        bool sceneLoaded;
 
         public Run(string firstScene, string game = null, KeyPlan keys = null, string addType = null)
         {
@@ -54,10 +56,10 @@ namespace Host
             if (game != null)
                 Shooting.GlobalDataPackage.GameName = (GameType)Enum.Parse(typeof(GameType), game);
             Scenes.Register();
-            Engine.SceneLoaded += name => SceneChanged?.Invoke(name);
+            Engine.SceneLoaded += name => sceneLoaded = true;
             SceneManager.LoadScene(firstScene);
             if (addType != null)
-                new GameObject(addType).AddComponent(FindType(addType));
+                Scenes.AddScript(FindType(addType));
         }
 
         static Type FindType(string name)
@@ -73,6 +75,11 @@ namespace Host
                 Frame++;
                 Input.SetKeys(Keys.At(Frame));
                 Engine.Frame();
+                if (sceneLoaded)
+                {
+                    sceneLoaded = false;
+                    SceneChanged?.Invoke(SceneManager.GetActiveScene().name);
+                }
             }
         }
 
@@ -127,9 +134,19 @@ namespace Host
 
         public static List<string> Sprites()
         {
-            return Visible<SpriteRenderer>(r => r.enabled && r.sprite != null && r.color.a > 0,
+            return Visible<SpriteRenderer>(r => r.enabled && r.sprite != null && r.color.a > 0 && OnScreen(r.transform),
                     r => string.Format("{0} ({1:0}, {2:0})", r.sprite.name, r.transform.position.x * 100, -r.transform.position.y * 100))
+                // UI images (the music room's tracks) sit on the canvas, whose units are pixels already.
+                .Concat(Visible<UnityEngine.UI.Image>(i => i.enabled && i.sprite != null && i.color.a > 0,
+                    i => string.Format("{0} ({1:0}, {2:0})", i.sprite.name, i.transform.position.x, -i.transform.position.y)))
                 .InScreenOrder().ToList();
+        }
+
+        /// <summary> Within the 640 x 480 window (world units are 100 pixels), and not shrunk to nothing. </summary>
+        static bool OnScreen(Transform t)
+        {
+            Vector3 p = t.position, s = t.lossyScale;
+            return Math.Abs(p.x) <= 3.2f && Math.Abs(p.y) <= 2.4f && s.x != 0 && s.y != 0;
         }
 
         static IEnumerable<Tuple<Vector2, string>> Visible<T>(Func<T, bool> shown, Func<T, string> describe) where T : Component

@@ -19,24 +19,27 @@ namespace Host
             Prefabs.Build();
             Add("TouhouStage", TouhouStage);
             Add("STG", STG);
-            Add("MelretorStage01", MelretorStage01);
-            Add("MemuTitle", MemuTitle);
-            Add("MelretorMenuMain", MelretorMenuMain);
-            Add("Story01", Story01);
-            Add("Story02", Story02);
-            Add("Story03", Story03);
-            Add("MelretorStageSelectA", MelretorStageSelectA);
+            Add("MelretorStage01", MelretorStage01, true);
+            Add("MemuTitle", MemuTitle, true);
+            Add("MelretorMenuMain", MelretorMenuMain, true);
+            Add("Story01", Story01, true);
+            Add("Story02", Story02, true);
+            Add("Story03", Story03, true);
+            Add("MelretorStageSelectA", MelretorStageSelectA, true);
             Add("MenuMain", MenuMain);
             Add("CG", CG);
             Add("CantSaveRep", CantSaveRep);
             Add("StaffRoll", StaffRoll);
         }
 
-        static void Add(string name, Action build)
+        /// <summary> Registers a scene; those of the Melretor demo also hold its MelretorData. </summary>
+        static void Add(string name, Action build, bool melretor = false)
         {
             SceneManager.Register(name, () =>
             {
                 Persistent();
+                if (melretor && Shooting.Data.MelretorData.Instance == null)
+                    Make.Root("MelretorData").Add<Shooting.Data.MelretorData>();
                 build();
                 Make.Finish();
             });
@@ -55,7 +58,6 @@ namespace Host
             Make.Root("SoundManager").Add<SoundManager>();
             Make.Root("SpriteManager").Add<SpriteManager>();
             Make.Root("MyPlaneManager").Add<MyPlaneManager>(m => m.MyPlaneList = Prefabs.MyPlanes);
-            Make.Root("MelretorData").Add<Shooting.Data.MelretorData>();
             Make.Root("SteamManager").Add<SteamManager>();
             Make.Root("SteamStatsAndAchievements").Add<SteamStatsAndAchievements>();
             Make.Root("ScreenShot").Add<ScreenShot>();

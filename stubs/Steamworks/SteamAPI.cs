@@ -1,6 +1,8 @@
 // Stand-in for Steamworks.NET (SteamAPI, SteamUser, SteamFriends, SteamUtils), which can't be had here.
-// A local, in-memory Steam: one logged-on user, no network.
+// A local, in-memory Steam: one logged-on user, no network; the other players' leaderboard rows are
+// read from steam_leaderboards.txt in the working directory.
 using System;
+using System.Collections.Generic;
 using System.IO;
 
 namespace Steamworks
@@ -65,7 +67,7 @@ namespace Steamworks
     public static class SteamFriends
     {
         /// <summary>
-        /// The local user's name; others are not known to this client.
+        /// The local user's name, or the name of a player on the leaderboards; "[unknown]" for others.
         /// </summary>
         public static string GetFriendPersonaName(CSteamID steamIDFriend)
         {
@@ -74,7 +76,8 @@ namespace Steamworks
             {
                 return SteamStore.LocalPersonaName;
             }
-            return "[unknown]";
+            string name;
+            return SteamStore.Names.TryGetValue(steamIDFriend, out name) ? name : "[unknown]";
         }
     }
 
@@ -104,10 +107,46 @@ namespace Steamworks
 
         public static AppId_t AppId;
 
+        /// <summary> The other players on the leaderboards, by name; the friends of the local user among them. </summary>
+        public static readonly Dictionary<CSteamID, string> Names = new Dictionary<CSteamID, string>();
+        public static readonly List<CSteamID> Friends = new List<CSteamID>();
+
         public static void Reset()
         {
             AppId = ReadAppId();
             SteamUserStats.ResetStore();
+            ReadPlayers();
+        }
+
+        /// <summary>
+        /// The rows other players have on the service's leaderboards, from steam_leaderboards.txt in
+        /// the working directory, if there is one. Each line (tab-separated): steam id, "yes" for a
+        /// friend of the local user, ClearScore, ClearTime, name; '#' starts a comment line.
+        /// </summary>
+        private static void ReadPlayers()
+        {
+            Names.Clear();
+            Friends.Clear();
+            if (!File.Exists("steam_leaderboards.txt"))
+            {
+                return;
+            }
+            foreach (string line in File.ReadAllLines("steam_leaderboards.txt"))
+            {
+                string[] parts = line.Split('\t');
+                if (line.StartsWith("#") || parts.Length < 5)
+                {
+                    continue;
+                }
+                CSteamID user = new CSteamID(ulong.Parse(parts[0]));
+                Names[user] = parts[4];
+                if (parts[1] == "yes")
+                {
+                    Friends.Add(user);
+                }
+                SteamUserStats.AddRow("ClearScore", user, int.Parse(parts[2]));
+                SteamUserStats.AddRow("ClearTime", user, int.Parse(parts[3]));
+            }
         }
 
         private static AppId_t ReadAppId()

@@ -91,6 +91,12 @@ namespace Steamworks
             s_NextUploadOrder = 1;
         }
 
+        /// <summary> A row another player uploaded earlier. </summary>
+        internal static void AddRow(string board, CSteamID user, int score)
+        {
+            s_Leaderboards.Find(b => b.Name == board).Rows.Add(new Row { User = user, Score = score, Details = new int[0], UploadOrder = s_NextUploadOrder++ });
+        }
+
         private static ulong GameID
         {
             get { return (ulong)new CGameID(SteamStore.AppId); }
@@ -303,7 +309,7 @@ namespace Steamworks
         /// <summary>
         /// Global: ranks nRangeStart..nRangeEnd (1-based). GlobalAroundUser: offsets from the user's
         /// rank, shifted at the ends of the board to keep the size; none if the user has no entry.
-        /// Friends: the user and friends, whatever the range (this user has none). Rows in rank order.
+        /// Friends: the user and friends, whatever the range. Rows in rank order.
         /// </summary>
         public static SteamAPICall_t DownloadLeaderboardEntries(SteamLeaderboard_t hSteamLeaderboard, ELeaderboardDataRequest eLeaderboardDataRequest, int nRangeStart, int nRangeEnd)
         {
@@ -347,7 +353,7 @@ namespace Steamworks
                     case ELeaderboardDataRequest.Friends:
                         for (int i = 0; i < count; i++)
                         {
-                            if (ranked[i].User == SteamStore.LocalUser)
+                            if (ranked[i].User == SteamStore.LocalUser || SteamStore.Friends.Contains(ranked[i].User))
                             {
                                 ranks.Add(i + 1);
                             }

@@ -31,6 +31,7 @@ namespace Shooting
 
             ObjectManager.Instance.GenerateCathe();
             StageData.AI = Instantiate(ObjectManager.Instance.BaseObject).AddComponent<AutoPlane>();
+            StageData.MyPlane.MyStart();
             GlobalDataPackage.CtrlMode = AICtrlMode.PressCPlayerCtrl;
         }
 

@@ -42,8 +42,9 @@ namespace Shooting
         public BaseMyPlane GenerateMyPlane(MyPlaneFullName FullName)
         {
             // The plane's FullName is compared to the enum name as text, so the two must match
-            // exactly. Returns null when nothing matches.
-            return MyPlaneList.Find(x => x.FullName == FullName.ToString());
+            // exactly. Returns a new copy of that plane, or null when nothing matches.
+            BaseMyPlane plane = MyPlaneList.Find(x => x.FullName == FullName.ToString());
+            return plane == null ? null : Instantiate(plane);
         }
 
         #endregion

@@ -61,7 +61,7 @@ namespace Shooting.Menu
                 StageDataPackage StageData = new StageDataPackage();
                 StageData.Init();
                 StageData.Difficulty = DifficultLevel.Ultra;
-                StageData.MyPlane = MyPlaneManager.Instance.GenerateMyPlane(MyPlaneFullName.AyaA);
+                StageData.MyPlane = MyPlaneManager.Instance.GenerateMyPlane(MyPlaneFullName.Melretor);
                 // The plane must survive the scene load, or the new stage would lose it.
                 DontDestroyOnLoad(StageData.MyPlane.gameObject);
                 GlobalDataPackage.PresentStageData = StageData;

@@ -299,8 +299,15 @@ namespace Host
             menu.MenuItemObjList.Add(items.Item("Exit", "Exit", menu.Exit));
             menu.InterfaceFadeOut = FadeOutPrefab();
             menu.ReplayMenu = ReplayLoadMenu();
+            BarrageList(Make.Root("BarragMenu", true).At(0, 100));
+        }
 
-            GameObject list = Make.Root("BarragMenu", true).At(0, 100);
+        /// <summary>
+        /// The list of the UserBarrage patterns (BarragMenu) on the given object: a button each,
+        /// whose click (SelectBarrage) plays that pattern in STG.
+        /// </summary>
+        public static void BarrageList(GameObject list)
+        {
             GameObject template = Make.Prefab("BarrageButton", true);
             SelectBarrage select = template.Add<SelectBarrage>(s => s.ButtonText = template.Child("Text", true).Add<Text>());
             Button button = template.Add<Button>();

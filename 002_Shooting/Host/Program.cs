@@ -127,8 +127,9 @@ namespace Host
     {
         public static List<string> Texts()
         {
-            return Visible<UnityEngine.UI.Text>(t => t.enabled, t => t.text)
-                .Concat(Visible<TMPro.TMP_Text>(t => t.enabled, t => t.text))
+            // Fully transparent texts (the spell clock between bosses) are not seen.
+            return Visible<UnityEngine.UI.Text>(t => t.enabled && t.color.a > 0, t => t.text)
+                .Concat(Visible<TMPro.TMP_Text>(t => t.enabled && t.color.a > 0, t => t.text))
                 .InScreenOrder().Where(t => !string.IsNullOrEmpty(t)).ToList();
         }
 

@@ -2,6 +2,7 @@
 // hold it: the components it reads on its own object, the fields set in the inspector and the
 // prefab it loads.
 using System;
+using System.Reflection;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -39,6 +40,7 @@ namespace Host
                     g.Add<RawImage>();
                     break;
                 case "ButtonTest":
+                case "EventTriggerHandler":
                     g.Add<Button>();
                     break;
                 case "TextFpsScript":
@@ -60,6 +62,12 @@ namespace Host
             }
             else if (script is TestMovie movie)
                 movie._Movie = new MovieTexture();
+            else if (script is DelayCurve curve)
+            {
+                // Its serialized fields: the mesh it draws the graph into, and that mesh's renderer.
+                typeof(DelayCurve).GetField("meshFilter", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(curve, g.Add<MeshFilter>());
+                typeof(DelayCurve).GetField("meshRenderer", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(curve, g.Add<MeshRenderer>());
+            }
             else if (script is ExampleWheelController wheel)
             {
                 wheel.acceleration = 10;

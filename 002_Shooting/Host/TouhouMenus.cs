@@ -60,7 +60,7 @@ namespace Host
         {
             GameObject title = menu.gameObject.Child("Title");
             title.Picture(sprite);
-            title.Add<MoveToPoint2>(m => m.DestPoint = new Vector3(0, 2.5f, 0));
+            title.Add<MoveToPoint2>(m => m.DestPoint = new Vector3(0, 2.2f, 0));
             return title;
         }
 

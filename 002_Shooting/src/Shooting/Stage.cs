@@ -127,7 +127,11 @@ namespace Shooting
                 {
                     var path = "UserBarrage/";
 
-                    StageData.LoadStageMBG(path + "St05/A/", true);
+                    // A pattern chosen in the barrage list plays in place of the stage's own.
+                    if (GlobalDataPackage.BarrageFilePath != null)
+                        ObjectManager.Instance.Generate_CSController(new CS_Data(GlobalDataPackage.BarrageFilePath), false, true);
+                    else
+                        StageData.LoadStageMBG(path + "St05/A/", true);
                 }
             }
             if (StageData.TimeMain == 3) BGMPlayer.Instance.ChangeBGMPrefabs("Stage05");

@@ -177,6 +177,11 @@ namespace Shooting
             }
             TimeTotal++;
             TimeCount++;
+            // Live ticks add to the playing time of this plane and rank (Player Data).
+            if (!OnReplay && C_History != null)
+            {
+                C_History.PlayingTime++;
+            }
             long now = Stopwatch.GetTimestamp();
             RealTimeTotal += (long)((now - LastStamp) * UnityEngine.Time.timeScale);
             LastStamp = now;

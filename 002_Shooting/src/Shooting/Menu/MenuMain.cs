@@ -60,7 +60,7 @@ namespace Shooting.Menu
                 // The player plane is made in this scene and kept alive through the scene load.
                 DontDestroyOnLoad(yadata1.MyPlane.gameObject);
                 GlobalDataPackage.PresentStageData = yadata1;
-                GlobalDataPackage.PresentStageData.SetReplayInfo("St0");
+                GlobalDataPackage.PresentStageData.SetReplayInfo("STG");
                   SceneManager.LoadSceneAsync("STG");
 
                 BGMPlayer.Instance.Stop();

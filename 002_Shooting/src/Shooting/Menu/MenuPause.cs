@@ -158,9 +158,9 @@ namespace Shooting.Menu
       {
 
         GameObject menuReplaySave = Instantiate(ReplayMenu);
-        menuReplaySave.GetComponent<MenuReplaySave>().ParentMenu = gameObject;
+        menuReplaySave.GetComponent<MenuReplaySaverMelretor>().ParentMenu = gameObject;
         // The save menu returns focus to this button when it closes.
-        menuReplaySave.GetComponent<MenuReplaySave>().ParentButton = MenuItemObjList[1];
+        menuReplaySave.GetComponent<MenuReplaySaverMelretor>().ParentButton = MenuItemObjList[1];
         gameObject.SetActive(false);
       };
       WaitToStart();

@@ -213,12 +213,14 @@ namespace Shooting.Planes.MyPlane
                 SpellShoot();
             }
 
-            HitCheckAll();
+            // The miss comes before this tick's hits: PreMiss takes hits again from DeadTime on, and
+            // would otherwise push DeadTime on for as long as the plane touches a bullet or enemy.
             if (OnDead && Time >= DeadTime)
             {
                 OnDead = false;
                 Miss();
             }
+            HitCheckAll();
 
             for (int i = ItemList.Count - 1; i >= 0; i--)
             {

@@ -286,7 +286,7 @@ namespace Host
 
         // ---- Barrage viewer ----
 
-        /// <summary> The viewer's first scene: Start, Replay, Exit and the list of UserBarrage patterns. </summary>
+        /// <summary> The viewer's first scene: Start, Replay, Exit (the patterns are listed in STG's pause menu). </summary>
         static void MenuMain()
         {
             Events();
@@ -299,7 +299,6 @@ namespace Host
             menu.MenuItemObjList.Add(items.Item("Exit", "Exit", menu.Exit));
             menu.InterfaceFadeOut = FadeOutPrefab();
             menu.ReplayMenu = ReplayLoadMenu();
-            BarrageList(Make.Root("BarragMenu", true).At(0, 100));
         }
 
         /// <summary>

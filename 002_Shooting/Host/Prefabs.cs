@@ -33,10 +33,13 @@ namespace Host
         public static GameObject ClearBonusTouhou, ClearBonusMelretor, ClearBonusPlain;
 
         /// <summary> Pause, game-over and game-set menus: the Touhou ones and the plain ones. </summary>
-        public static GameObject PauseTouhou, GameOverTouhou, GameSetTouhou, Pause, GameOver, GameSet;
+        public static GameObject PauseTouhou, GameOverTouhou, GameSetTouhou, Pause, GameOver, GameSet, PauseSTG;
 
         /// <summary> Replay-save list (MenuReplaySave) and the name entry it opens (MenuReplayName). </summary>
         public static GameObject ReplaySaveMenu, ReplayNameMenu;
+
+        /// <summary> The plain pause menu's replay-save list (MenuReplaySaverMelretor). </summary>
+        public static GameObject ReplaySaverMelretorMenu;
 
         /// <summary> The bosses: TouhouStage's mid and final boss, Stage's final boss. </summary>
         public static BaseBoss BossNeko01, BossNeko02, BossFrenio01;
@@ -169,12 +172,16 @@ namespace Host
             ReplayNameMenu = NameEntry<MenuReplayName>("MenuReplayName");
             ScoreSaverMenu = NameEntry<MenuScoreSaver>("MenuScoreSaver");
             ReplaySaveMenu = ReplaySave();
+            ReplaySaverMelretorMenu = ReplaySaverMelretor();
             PauseTouhou = PauseMenu<MenuPause_Touhou>(MenuPause_Touhou.MenuMode.GamePause, "Pause");
             GameOverTouhou = PauseMenu<MenuPause_Touhou>(MenuPause_Touhou.MenuMode.GameOver, "GameOver");
             GameSetTouhou = PauseMenu<MenuPause_Touhou>(MenuPause_Touhou.MenuMode.GameSet, "GameSet");
             Pause = PauseMenu<MenuPause>(MenuPause.MenuMode.GamePause, "Pause");
             GameOver = PauseMenu<MenuPause>(MenuPause.MenuMode.GameOver, "GameOver");
             GameSet = PauseMenu<MenuPause>(MenuPause.MenuMode.GameSet, "GameSet");
+            // STG's pause menu also lists the UserBarrage patterns (SelectBarrage leaves a paused stage).
+            PauseSTG = PauseMenu<MenuPause>(MenuPause.MenuMode.GamePause, "Pause");
+            Scenes.BarrageList(PauseSTG.Child("BarragMenu", true).At(0, -130));
 
             MyPlanes = new List<BaseMyPlane>
             {
@@ -402,7 +409,7 @@ namespace Host
             else
             {
                 plain.Mode = (MenuPause.MenuMode)mode;
-                plain.ReplayMenu = ReplaySaveMenu;
+                plain.ReplayMenu = ReplaySaverMelretorMenu;
                 if (plain.Mode == MenuPause.MenuMode.GamePause)
                     menu.MenuItemObjList.Add(g.Item("Continue", "Continue", plain.Continue));
                 else if (plain.Mode == MenuPause.MenuMode.GameOver)
@@ -424,6 +431,23 @@ namespace Host
             menu.MenuContainer = menu.gameObject.Child("MenuContainer", true);
             menu.MenuContainer.Add<MoveToPoint>();
             menu.BaseButton = SlotButton("ReplaySlot");
+            menu.ReplayNameMenu = ReplayNameMenu;
+            return menu.gameObject;
+        }
+
+        /// <summary>
+        /// The 25 replay slots of the plain pause menu: the menu lays the rows out itself, under its
+        /// canvas, without scrolling.
+        /// </summary>
+        static GameObject ReplaySaverMelretor()
+        {
+            MenuReplaySaverMelretor menu = MenuRoot<MenuReplaySaverMelretor>("MenuReplaySaverMelretor", "SaveReplay");
+            GameObject slot = Make.Prefab("ReplayRow", true);
+            BaseMenuItemTMP item = slot.Add<BaseMenuItemTMP>(i => i.ButtonText = slot.Label(""));
+            slot.Add<Button>().onClick.AddListener(item.WaitToDoTask);
+            slot.Add<MenuSoundPlay>();
+            slot.Add<MoveToPoint>();
+            menu.BaseButton = slot;
             menu.ReplayNameMenu = ReplayNameMenu;
             return menu.gameObject;
         }

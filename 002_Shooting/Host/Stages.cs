@@ -54,7 +54,7 @@ namespace Host
         static void STG()
         {
             Make.Root("ObjectManager").Add<ObjectManager>(m =>
-                Prefabs.Fill(m, Prefabs.ClearBonusPlain, Prefabs.Pause, Prefabs.GameOver, Prefabs.GameSet));
+                Prefabs.Fill(m, Prefabs.ClearBonusPlain, Prefabs.PauseSTG, Prefabs.GameOver, Prefabs.GameSet));
             PlayCommon();
             Background3D();
             Make.Root("STG").Add<Stage>(s => SetStage(s, "FinalBoss", Prefabs.BossFrenio01));
@@ -89,6 +89,7 @@ namespace Host
         /// The object named "Interface" (stories, wipes and menus put themselves under it) with the
         /// side panel: score, hi-score, power, graze, point value, lives and bombs, the boss's HP bar,
         /// phases, marker and clock, and the replay speed; the Melretor panel has its gauges and face.
+        /// The panel's rows start at x 2.0, so that ten digits (0.12 apart) end inside the 640-pixel window.
         /// </summary>
         static void Hud(bool melretor)
         {
@@ -97,22 +98,22 @@ namespace Host
             panel.Picture("InterfacePanel");
             panel.Add<InterfaceController>();
 
-            GameObject hi = ui.Child("HiScore").At(2.4f, 2.1f);
+            GameObject hi = ui.Child("HiScore").At(2.0f, 2.1f);
             hi.Child("Label").At(-0.5f, 0).Picture("HiScoreLabel");
             hi.Add<HiScoreText>(t => t.TextGroup = Prefabs.Digits(hi, 10));
-            GameObject score = ui.Child("Score").At(2.4f, 1.8f);
+            GameObject score = ui.Child("Score").At(2.0f, 1.8f);
             score.Child("Label").At(-0.5f, 0).Picture("ScoreLabel");
             score.Add<ScoreText>(t => t.TextGroup = Prefabs.Digits(score, 10));
-            ui.Add<MyPlaneLifeLine>(l => Icons(ui.Child("Lives").At(2.4f, 1.4f), "LifeIcon", l.LifeIconList));
-            ui.Add<MyPlaneSpellLine>(l => Icons(ui.Child("Bombs").At(2.4f, 1.15f), "SpellIcon", l.SpellIconList));
-            GameObject power = ui.Child("Power").At(2.4f, 0.8f);
+            ui.Add<MyPlaneLifeLine>(l => Icons(ui.Child("Lives").At(2.0f, 1.4f), "LifeIcon", l.LifeIconList));
+            ui.Add<MyPlaneSpellLine>(l => Icons(ui.Child("Bombs").At(2.0f, 1.15f), "SpellIcon", l.SpellIconList));
+            GameObject power = ui.Child("Power").At(2.0f, 0.8f);
             power.Child("Label").At(-0.5f, 0).Picture("PowerLabel");
             Prefabs.Digits(power, 3);
             power.Add<PowerNum>();
-            GameObject graze = ui.Child("Graze").At(2.4f, 0.55f);
+            GameObject graze = ui.Child("Graze").At(2.0f, 0.55f);
             graze.Add<TextMeshPro>();
             graze.Add<GrazeNum>();
-            GameObject value = ui.Child("Value").At(2.4f, 0.3f);
+            GameObject value = ui.Child("Value").At(2.0f, 0.3f);
             value.Add<TextMeshPro>();
             value.Add<ValueNum>();
             GameObject speed = ui.Child("ReplaySpeed").At(2.4f, -2.2f);

@@ -13,7 +13,7 @@ namespace Tests.Jobs
     /// <summary> The Touhou stage (J3) and its pause, game-over and continue menus (J4). </summary>
     public class TouhouStageTests
     {
-        /// <summary> The digits of the side panel's row at screen height y, as far as the window shows them. </summary>
+        /// <summary> The digits of the side panel's row at screen height y. </summary>
         static string Row(int y)
         {
             return string.Concat(View.Sprites().Where(s => s.StartsWith("ScoreFont_") && s.EndsWith(", " + y + ")"))
@@ -54,10 +54,10 @@ namespace Tests.Jobs
             Assert.True(float.Parse(seen[2]) < -60, seen[2]);
             string[] score = seen[3].Split(' ');
             Assert.True(long.Parse(score[0]) > 1000, seen[3]);
-            Assert.True(score[1].Length >= 6 && score[0].PadLeft(10, '0').StartsWith(score[1]), seen[3]);
+            Assert.Equal(score[0].PadLeft(10, '0'), score[1]);
             string[] power = seen[4].Split(' ');
             Assert.True(int.Parse(power[0]) > 100, seen[4]);
-            Assert.Equal(power[0], power[1]);
+            Assert.Equal(power[0].PadLeft(3, '0'), power[1]);
         }
 
         /// <summary> The mid-boss at tick 5300; once it is beaten and gone, route B's waves come. </summary>

@@ -193,7 +193,9 @@ namespace Tests.Jobs
                 Data.MyPlane.GamePosition = Data.Boss.GamePosition;
                 run.Until(() => Play.Has<MenuPause_Touhou>(), 100);
                 run.Frames(30);
-                List<string> s = new List<string> { Data.MyPlane.Life + " " + Play.Selected() + " " + string.Join(",", View.Texts().Take(2)) };
+                bool touchedCat;
+                Steamworks.SteamUserStats.GetAchievement(THF_Achi.THF_TouchCat.ToString(), out touchedCat);
+                List<string> s = new List<string> { Data.MyPlane.Life + " " + Play.Selected() + " " + string.Join(",", View.Texts().Take(2)) + " " + touchedCat };
                 run.Press(KeyCode.Z, 40);
                 s.Add(Data.MyPlane.Life + " " + Data.MyPlane.Score + " " + Data.ContinueTimes + " " + Play.Has<MenuPause_Touhou>());
                 run.Press(KeyCode.Escape, 30);
@@ -215,7 +217,7 @@ namespace Tests.Jobs
                 s.Add(SceneManager.GetActiveScene().name);
                 return s;
             });
-            Assert.Equal("-1 TryAgain Try Again,Save Replay", seen[0]);
+            Assert.Equal("-1 TryAgain Try Again,Save Replay True", seen[0]);
             Assert.Equal("2 0 1 False", seen[1]);
             Assert.Equal("Retry", seen[2]);
             Assert.Equal("True 1", seen[3]);

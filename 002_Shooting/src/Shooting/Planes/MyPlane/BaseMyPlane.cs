@@ -259,6 +259,9 @@ namespace Shooting.Planes.MyPlane
             if (!Hit && Boss != null && Boss.HitEnabled && Boss.HitCheck(this))
             {
                 Hit = true;
+                // Touching the cat (the Neko bosses) earns its achievement.
+                if (Boss is BossStory.BossNeko)
+                    SteamStatsAndAchievements.Instance.SetAchievement(THF_Achi.THF_TouchCat);
             }
             if (Hit)
             {

@@ -1,3 +1,4 @@
+using UnityEngine;
 namespace Shooting
 {
     /// <summary>
@@ -50,6 +51,34 @@ namespace Shooting
         public override bool OutBoundary()
         {
             return GamePosition.y > BoundRect.yMax + 32;
+        }
+
+        /// <summary>
+        /// Ends a pooled item without destroying it: out of ItemList and its bindings, parked off
+        /// screen. The caller puts it back in its pool.
+        /// </summary>
+        protected void Park(int Index)
+        {
+            if (Index >= 0)
+            {
+                ItemList.RemoveAt(Index);
+            }
+            else
+            {
+                ItemList.Remove(this);
+            }
+            if (MotionLinked)
+            {
+                SetBinding(null, true);
+            }
+            for (int i = ChildList.Count - 1; i >= 0; i--)
+            {
+                ChildList[i].SetBinding(null, true);
+            }
+            transform.position = new Vector3(0, -10, 0);
+            CtrlCall = null;
+            Inited = false;
+            Disposed = true;
         }
 
         public override void Dispose(int Index = -1)

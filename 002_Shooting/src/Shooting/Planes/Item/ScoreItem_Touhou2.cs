@@ -35,32 +35,8 @@ namespace Shooting.Planes.Item
         public override void Dispose(int Index = -1)
         {
             if (Disposed) return;
-
-            if (Index >= 0)
-            {
-                ItemList.RemoveAt(Index);
-            }
-            else
-            {
-                ItemList.Remove(this);
-            }
-
-            if (MotionLinked)
-            {
-                SetBinding(null, true);
-            }
-
-            for (int i = ChildList.Count - 1; i >= 0; i--)
-            {
-                ChildList[i].SetBinding(null, true);
-            }
-
+            Park(Index);
             ObjectManager.Instance.Cathe_GreenItem.Enqueue(this);
-            transform.position = new Vector3(0, -10, 0);
-            CtrlCall = null;
-
-            Inited = false;
-            Disposed = true;
         }
     }
 }

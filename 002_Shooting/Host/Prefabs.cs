@@ -15,6 +15,7 @@ using Shooting.Planes.MyPlane;
 using Shooting.Planes.Story;
 using TMPro;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.UI;
 
 namespace Host
@@ -391,35 +392,34 @@ namespace Host
             GameObject g = menu.gameObject;
             MenuPause_Touhou touhou = menu as MenuPause_Touhou;
             MenuPause plain = menu as MenuPause;
+            // Both kinds hold the same items: the first by mode, Save Replay, Retry (not after the
+            // game is set) and Return to Title.
+            void Items(int first, UnityAction cont, UnityAction tryAgain, UnityAction retry, UnityAction save, UnityAction back)
+            {
+                if (first == 0)
+                    menu.MenuItemObjList.Add(g.Item("Continue", "Continue", cont));
+                else if (first == 1)
+                    menu.MenuItemObjList.Add(g.Item("TryAgain", "Try Again", tryAgain));
+                else
+                    menu.MenuItemObjList.Add(g.Item("Retry", "Retry", retry));
+                menu.MenuItemObjList.Add(g.Item("SaveReplay", "Save Replay", save));
+                if (first != 2)
+                    menu.MenuItemObjList.Add(g.Item("Retry", "Retry", retry));
+                menu.MenuItemObjList.Add(g.Item("ReturnToMainMenu", "Return to Title", back));
+            }
             if (touhou != null)
             {
                 touhou.Mode = (MenuPause_Touhou.MenuMode)mode;
                 touhou.ReplayMenu = ReplaySaveMenu;
-                if (touhou.Mode == MenuPause_Touhou.MenuMode.GamePause)
-                    menu.MenuItemObjList.Add(g.Item("Continue", "Continue", touhou.Continue));
-                else if (touhou.Mode == MenuPause_Touhou.MenuMode.GameOver)
-                    menu.MenuItemObjList.Add(g.Item("TryAgain", "Try Again", touhou.TryAgain));
-                else
-                    menu.MenuItemObjList.Add(g.Item("Retry", "Retry", touhou.Retry));
-                menu.MenuItemObjList.Add(g.Item("SaveReplay", "Save Replay", touhou.SaveReplay));
-                if (touhou.Mode != MenuPause_Touhou.MenuMode.GameSet)
-                    menu.MenuItemObjList.Add(g.Item("Retry", "Retry", touhou.Retry));
-                menu.MenuItemObjList.Add(g.Item("ReturnToMainMenu", "Return to Title", touhou.ReturnToMainMenu));
+                Items(touhou.Mode == MenuPause_Touhou.MenuMode.GamePause ? 0 : touhou.Mode == MenuPause_Touhou.MenuMode.GameOver ? 1 : 2,
+                    touhou.Continue, touhou.TryAgain, touhou.Retry, touhou.SaveReplay, touhou.ReturnToMainMenu);
             }
             else
             {
                 plain.Mode = (MenuPause.MenuMode)mode;
                 plain.ReplayMenu = ReplaySaverMelretorMenu;
-                if (plain.Mode == MenuPause.MenuMode.GamePause)
-                    menu.MenuItemObjList.Add(g.Item("Continue", "Continue", plain.Continue));
-                else if (plain.Mode == MenuPause.MenuMode.GameOver)
-                    menu.MenuItemObjList.Add(g.Item("TryAgain", "Try Again", plain.TryAgain));
-                else
-                    menu.MenuItemObjList.Add(g.Item("Retry", "Retry", plain.Retry));
-                menu.MenuItemObjList.Add(g.Item("SaveReplay", "Save Replay", plain.SaveReplay));
-                if (plain.Mode != MenuPause.MenuMode.GameSet)
-                    menu.MenuItemObjList.Add(g.Item("Retry", "Retry", plain.Retry));
-                menu.MenuItemObjList.Add(g.Item("ReturnToMainMenu", "Return to Title", plain.ReturnToMainMenu));
+                Items(plain.Mode == MenuPause.MenuMode.GamePause ? 0 : plain.Mode == MenuPause.MenuMode.GameOver ? 1 : 2,
+                    plain.Continue, plain.TryAgain, plain.Retry, plain.SaveReplay, plain.ReturnToMainMenu);
             }
             return g;
         }

@@ -338,6 +338,17 @@ namespace Host
             LeadOn(end, "StaffRoll", 180);
             end.SetActive(false);
             Make.Root("StoryStageTouhouCG").Add<StoryStageTouhouCG>();
+            // The caption over the CG: its text and font in the stage's language (set after the stage data is made).
+            GameObject caption = Make.Root("Caption").At(0, 2.0f);
+            caption.Add<TextMeshPro>(t => t.text = "Next morning");
+            caption.Add<LocalizationText>();
+            caption.Add<TMP_LanguageSwitcher>(l =>
+            {
+                l.FontAsset_SCN = new TMP_FontAsset { name = "Font_SCN" };
+                l.FontAsset_TCN = new TMP_FontAsset { name = "Font_TCN" };
+                l.FontAsset_EN = new TMP_FontAsset { name = "Font_EN" };
+                l.FontAsset_JP = new TMP_FontAsset { name = "Font_JP" };
+            });
             StoryInterface();
             // This scene's story prefab: the plain one with the CG action on it.
             GameObject holder = new GameObject("StoryTouhou00_03");

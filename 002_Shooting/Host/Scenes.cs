@@ -32,12 +32,13 @@ namespace Host
             Add("StaffRoll", StaffRoll);
         }
 
-        /// <summary> Registers a scene; those of the Melretor demo also hold its MelretorData. </summary>
+        /// <summary> Registers a scene; each holds its ScreenShot object, those of the Melretor demo also their MelretorData. </summary>
         static void Add(string name, Action build, bool melretor = false)
         {
             SceneManager.Register(name, () =>
             {
                 Persistent();
+                Make.Root("ScreenShot").Add<ScreenShot>();
                 if (melretor && Shooting.Data.MelretorData.Instance == null)
                     Make.Root("MelretorData").Add<Shooting.Data.MelretorData>();
                 build();
@@ -60,7 +61,6 @@ namespace Host
             Make.Root("MyPlaneManager").Add<MyPlaneManager>(m => m.MyPlaneList = Prefabs.MyPlanes);
             Make.Root("SteamManager").Add<SteamManager>();
             Make.Root("SteamStatsAndAchievements").Add<SteamStatsAndAchievements>();
-            Make.Root("ScreenShot").Add<ScreenShot>();
         }
 
         /// <summary> The EventSystem every menu scene holds; it drives the selection and Submit. </summary>

@@ -46,6 +46,7 @@ namespace Host
                 case "TextFpsScript":
                 case "TextLpsScript":
                 case "TextScript":
+                case "RunningData":
                     g.Add<Text>();
                     break;
                 case "TestVectorAngle":

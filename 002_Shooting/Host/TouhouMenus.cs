@@ -75,6 +75,11 @@ namespace Host
             menu.MenuItemObjList.Add(items.Item("MusicRoom", "Music Room", menu.MusicRoom));
             menu.MenuItemObjList.Add(items.Item("Option", "Option", menu.Option));
             menu.MenuItemObjList.Add(items.Item("Exit", "Exit", menu.Exit));
+            // The tick the stage starts at (StageTimeController), one row below Exit: left and right move it.
+            GameObject startTime = items.Child("StageTime", true).At(0, -385);
+            startTime.Add<Slider>(s => s.maxValue = 12000);
+            startTime.Add<StageTimeController>();
+            startTime.Label("Start time");
 
             GameObject fade = Make.Prefab("InterfaceFadeOut");
             fade.Picture("White");
@@ -209,7 +214,7 @@ namespace Host
             MenuOptionMelretor menu = Menu<MenuOptionMelretor>("MenuOptionMelretor");
             GameObject Option(string name, string text)
             {
-                float y = 110 - 55 * menu.MenuItemObjList.Count;
+                float y = 1.1f - 0.55f * menu.MenuItemObjList.Count;
                 GameObject item = menu.gameObject.Item(name, text).At(0, y);
                 item.GetComponent<MoveToPoint>().DestPoint = new Vector2(0, y);
                 item.OnSelect(() => menu.SelectedItem = item);
@@ -226,6 +231,14 @@ namespace Host
             });
             Option("Menu_BGM", "BGM").Add<BGM_Bar>(b => b.bar = Bar(b.gameObject, 10));
             Option("Menu_SE", "SE").Add<SE_Bar>(b => b.bar = Bar(b.gameObject, 10));
+            // Up and down within the rows only: left and right change the value.
+            for (int i = 0; i < menu.MenuItemObjList.Count; i++)
+                menu.MenuItemObjList[i].GetComponent<Button>().navigation = new Navigation
+                {
+                    mode = Navigation.Mode.Explicit,
+                    selectOnUp = i > 0 ? menu.MenuItemObjList[i - 1].GetComponent<Button>() : null,
+                    selectOnDown = i < menu.MenuItemObjList.Count - 1 ? menu.MenuItemObjList[i + 1].GetComponent<Button>() : null
+                };
             return menu.gameObject;
         }
 

@@ -14,6 +14,7 @@ namespace UnityEngine
         private static readonly List<Component> s_Fixed = new List<Component>();
         private static readonly List<Component> s_Update = new List<Component>();
         private static readonly List<Component> s_Late = new List<Component>();
+        private static readonly List<Component> s_GUI = new List<Component>();
         private static List<Component> s_StartQueue = new List<Component>();
         private static List<Component> s_StartSpare = new List<Component>();
         private static List<Coroutine> s_Coroutines = new List<Coroutine>();
@@ -37,8 +38,8 @@ namespace UnityEngine
 
         /// <summary>
         /// Runs one frame: input edges, time (1/60 s), Start, FixedUpdate as many times as the
-        /// scaled clock allows, Update, coroutines, LateUpdate, end-of-frame coroutines, destroys,
-        /// scene loads.
+        /// scaled clock allows, Update, coroutines, LateUpdate, OnGUI, end-of-frame coroutines,
+        /// destroys, scene loads.
         /// </summary>
         public static void Frame()
         {
@@ -61,6 +62,7 @@ namespace UnityEngine
                 ResumeCoroutines(false);
                 ProcessDestroys();
                 RunPhase(s_Late, 2);
+                RunPhase(s_GUI, 3);
                 ProcessTimedDestroys();
                 ProcessDestroys();
                 ResumeCoroutines(true);
@@ -107,6 +109,7 @@ namespace UnityEngine
             s_Fixed.Clear();
             s_Update.Clear();
             s_Late.Clear();
+            s_GUI.Clear();
             s_StartQueue.Clear();
             s_StartSpare.Clear();
             s_Coroutines.Clear();
@@ -157,6 +160,8 @@ namespace UnityEngine
                 s_Update.Add(c);
             if (m.LateUpdate != null)
                 s_Late.Add(c);
+            if (m.OnGUI != null)
+                s_GUI.Add(c);
         }
 
         internal static IEnumerable<GameObject> SceneObjects()
@@ -356,8 +361,11 @@ namespace UnityEngine
                     case 1:
                         a = c.m_UpdateAction ?? (c.m_UpdateAction = (Action)Delegate.CreateDelegate(typeof(Action), c, c.m_Messages.Update));
                         break;
-                    default:
+                    case 2:
                         a = c.m_LateUpdateAction ?? (c.m_LateUpdateAction = (Action)Delegate.CreateDelegate(typeof(Action), c, c.m_Messages.LateUpdate));
+                        break;
+                    default:
+                        a = (Action)Delegate.CreateDelegate(typeof(Action), c, c.m_Messages.OnGUI);
                         break;
                 }
                 try
@@ -541,6 +549,7 @@ namespace UnityEngine
             s_Fixed.RemoveAll(c => c.m_Destroyed);
             s_Update.RemoveAll(c => c.m_Destroyed);
             s_Late.RemoveAll(c => c.m_Destroyed);
+            s_GUI.RemoveAll(c => c.m_Destroyed);
         }
     }
 
@@ -550,7 +559,7 @@ namespace UnityEngine
     {
         private static readonly Dictionary<Type, Messages> s_Cache = new Dictionary<Type, Messages>();
 
-        public MethodInfo Awake, OnEnable, Start, FixedUpdate, Update, LateUpdate, OnDisable, OnDestroy;
+        public MethodInfo Awake, OnEnable, Start, FixedUpdate, Update, LateUpdate, OnGUI, OnDisable, OnDestroy;
         public bool NeedsStart;
 
         public static Messages For(Type type)
@@ -565,10 +574,11 @@ namespace UnityEngine
                 FixedUpdate = Find(type, "FixedUpdate"),
                 Update = Find(type, "Update"),
                 LateUpdate = Find(type, "LateUpdate"),
+                OnGUI = Find(type, "OnGUI"),
                 OnDisable = Find(type, "OnDisable"),
                 OnDestroy = Find(type, "OnDestroy"),
             };
-            m.NeedsStart = m.Start != null || m.FixedUpdate != null || m.Update != null || m.LateUpdate != null;
+            m.NeedsStart = m.Start != null || m.FixedUpdate != null || m.Update != null || m.LateUpdate != null || m.OnGUI != null;
             s_Cache[type] = m;
             return m;
         }

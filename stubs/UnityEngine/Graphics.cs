@@ -1,5 +1,5 @@
 // Stand-in for Unity's immediate drawing APIs GL, Graphics and GUI (Unity can't run here): there
-// is no screen, so drawing calls draw nothing and GUI controls are never clicked (no mouse here).
+// is no screen, so drawing calls draw nothing; a GUI button is clicked by the pointer the host places.
 namespace UnityEngine
 {
     public static class GL
@@ -57,10 +57,11 @@ namespace UnityEngine
 
     public static class GUI
     {
-        // Draws a button and returns true on the frame it is clicked; there is no mouse here.
+        // Draws a button (nothing is drawn here) and returns true on the frame the left mouse button
+        // goes down with the pointer inside it. GUI counts from the top left, the pointer from the bottom left.
         public static bool Button(Rect position, string text)
         {
-            return false;
+            return Input.GetMouseButtonDown(0) && position.Contains(new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y));
         }
     }
 }

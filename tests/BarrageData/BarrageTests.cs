@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using BarrageData;
+using Host;
 using Xunit;
 using ColorConverter = BarrageData.ColorConverter;
 

@@ -14,8 +14,9 @@ namespace Tests.Jobs
     public class DeveloperScriptTests
     {
         /// <summary>
-        /// Adds the script as `--add TYPE` does, on the main menu, runs it (the arrow Up held, a mouse
-        /// click at frame 30) and tells what it printed and showed, and the exceptions it threw.
+        /// Adds the script as `--add TYPE` does, on the main menu (the stage's readout on the stage), runs
+        /// it (the arrow Up held, a mouse click at frame 30 at the pointer of a keys file) and tells what
+        /// it printed and showed, and the exceptions it threw.
         /// </summary>
         static string Shows(string type)
         {
@@ -23,7 +24,7 @@ namespace Tests.Jobs
             TextWriter console = Console.Out;
             Console.SetOut(log);
             Stopwatch clock = Stopwatch.StartNew();
-            Run run = new Run("MenuMainTouhou", null, new KeyPlan().Hold(1, 300, KeyCode.UpArrow).Hold(30, 30, KeyCode.Mouse0), type);
+            Run run = new Run(type == "RunningData" ? "TouhouStage" : "MenuMainTouhou", null, KeyPlan.Parse(new[] { "1-300 UpArrow", "30 @980,520 Mouse0" }), type);
             GameObject g = GameObject.Find(type);
             run.Frames(type == "test" ? 250 : type.Contains("PS_") || type == "ForceRenderRate" ? 31 : 61);
             Console.SetOut(console);
@@ -71,7 +72,11 @@ namespace Tests.Jobs
                     break;
                 case "TextFpsScript":
                 case "TextLpsScript":
-                    shown = g.GetComponent<Text>().text;
+                case "RunningData":
+                    shown = g.GetComponent<Text>().text.Split('\n')[0];
+                    break;
+                case "Menu":
+                    shown = UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
                     break;
                 default:
                     // The pacing scripts: 30 frames or ticks at 60 Hz (50 for ForceRenderRate) take half a second or more.
@@ -88,7 +93,7 @@ namespace Tests.Jobs
             {
                 "test", "test2", "Emit", "TestSequential", "TestVectorAngle", "TestShader", "TestMovie", "ButtonTest",
                 "ExampleWheelController", "TextFpsScript", "TextFpsTMP", "TextLpsScript", "TextLpsTMP",
-                "FPS_Controller", "LPS_Controller", "ForceRenderRate", "UIwatcher", "EventTriggerHandler", "DelayCurve"
+                "FPS_Controller", "LPS_Controller", "ForceRenderRate", "UIwatcher", "EventTriggerHandler", "DelayCurve", "RunningData", "Menu"
             }.ToDictionary(t => t, Shows));
             // The clone's data is its own: the original still shows 10 and 5 after the clone's change.
             Assert.Equal("name:10,name:5,name0:13,name0:15,name:10,name:5", seen["test"]);
@@ -102,6 +107,9 @@ namespace Tests.Jobs
             Assert.Equal("如果没点击到UGUI上的任何东西，就会返回false", seen["UIwatcher"]);
             Assert.Equal("PointerEnter", seen["EventTriggerHandler"]);
             Assert.Equal("300 True", seen["DelayCurve"]);
+            Assert.Equal("Bullet:0", seen["RunningData"]);
+            // Its "play" button, clicked, loads the barrage stage.
+            Assert.Equal("STG", seen["Menu"]);
             Assert.Matches(@"^\d+\.\d\dfps$", seen["TextFpsScript"]);
             Assert.Matches(@"^\d+\.\dfps$", seen["TextFpsTMP"]);
             Assert.Matches(@"^\d+\.\d\dlps$", seen["TextLpsScript"]);

@@ -27,6 +27,7 @@ namespace Tests.Jobs
                 end.NextInit = false;
                 end.MyStart();
                 run.Until(() => SceneManager.GetActiveScene().name == "CG", 300);
+                s.Add(Play.Screen());
                 run.Keys.Hold(run.Frame + 250, run.Frame + 400, KeyCode.LeftControl);
                 s.Add(run.Until(() => SceneManager.GetActiveScene().name == "StaffRoll", 1000) + "|" + Play.Screen());
                 run.Press(KeyCode.Escape, 10);
@@ -43,13 +44,15 @@ namespace Tests.Jobs
                 s.Add(SceneManager.GetActiveScene().name);
                 return s;
             });
-            Assert.StartsWith("True|", seen[0]);
-            Assert.Contains("Thank you for playing", seen[0].Split('|'));
-            Assert.Equal("True False", seen[1]);
-            Assert.Equal("1000000,900000,800000,700000,600000,A550000,500000,400000,300000,200000", seen[2]);
-            Assert.Equal("False True 01", seen[3]);
-            Assert.Matches(@"^A All 01 A +\d\d/\d\d/\d\d +Reimu", seen[4]);
-            Assert.Equal("MenuMainTouhou", seen[5]);
+            // The caption in the stage's language (the settings' default, SCN).
+            Assert.Contains("次日清晨", seen[0].Split('|'));
+            Assert.StartsWith("True|", seen[1]);
+            Assert.Contains("Thank you for playing", seen[1].Split('|'));
+            Assert.Equal("True False", seen[2]);
+            Assert.Equal("1000000,900000,800000,700000,600000,A550000,500000,400000,300000,200000", seen[3]);
+            Assert.Equal("False True 01", seen[4]);
+            Assert.Matches(@"^A All 01 A +\d\d/\d\d/\d\d +Reimu", seen[5]);
+            Assert.Equal("MenuMainTouhou", seen[6]);
         }
 
         [Fact]

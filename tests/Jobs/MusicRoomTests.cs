@@ -11,11 +11,13 @@ namespace Tests.Jobs
 {
     public class MusicRoomTests
     {
-        /// <summary> Opens Music Room from the main menu (the fifth item). </summary>
+        /// <summary> Opens Music Room from the main menu (the fifth item), reached from the title card. </summary>
         static Run OpenMusicRoom()
         {
-            Run run = new Run("MenuMainTouhou");
-            run.Until(() => Play.Selected() == "Start", 400);
+            Run run = new Run("Title");
+            run.Until(() => Play.Selected() == "PressStart", 100);
+            run.Press(KeyCode.Z);
+            run.Until(() => Play.Selected() == "Start", 600);
             for (int i = 0; i < 4; i++)
                 run.Press(KeyCode.DownArrow);
             run.Press(KeyCode.Z, 30);

@@ -182,8 +182,13 @@ namespace Tests.Jobs
         {
             List<string> seen = Game.Play(() =>
             {
-                GlobalDataPackage.TestStartTime = 12000;
-                Run run = new Run("TouhouStage");
+                // The start-time slider, one row below Exit, moved ten steps to tick 12000; then Start.
+                Run run = new Run("MenuMainTouhou");
+                run.Until(() => Play.Selected() == "Start", 400);
+                foreach (KeyCode key in Enumerable.Repeat(KeyCode.DownArrow, 7).Concat(Enumerable.Repeat(KeyCode.RightArrow, 10)).Concat(Enumerable.Repeat(KeyCode.UpArrow, 7)))
+                    run.Press(key);
+                run.Press(KeyCode.Z);
+                run.Until(() => SceneManager.GetActiveScene().name == "TouhouStage", 400);
                 run.Until(() => Data.Story != null, 400);
                 // Skip runs a dialogue once it is held after the dialogue has begun.
                 run.Keys.Hold(run.Frame + 5, run.Frame + 100, KeyCode.LeftControl);

@@ -4,6 +4,7 @@ using Host;
 using Shooting;
 using Shooting.Menu;
 using Shooting.Planes.Effect;
+using Shooting.Planes.MyPlane;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -140,7 +141,7 @@ namespace Tests.Jobs
             Assert.Equal("7 0 True", seen[6]);
         }
 
-        /// <summary> Pause: the play stops; Continue goes on, Retry starts the stage anew, Return to Title leaves it. </summary>
+        /// <summary> Pause: the play stops; Continue goes on, Retry starts the stage anew with one plane, Return to Title leaves it and its plane. </summary>
         [Fact]
         public void PauseStopsThePlayAndItsMenuContinuesRetriesOrReturnsToTheMainMenu()
         {
@@ -159,18 +160,18 @@ namespace Tests.Jobs
                 run.Press(KeyCode.DownArrow);
                 run.Press(KeyCode.DownArrow);
                 run.Press(KeyCode.Z, 60);
-                s.Add(SceneManager.GetActiveScene().name + " " + Data.TimeMain + " " + Data.MyPlane.Score + " " + Play.Has<MenuPause_Touhou>());
+                s.Add(SceneManager.GetActiveScene().name + " " + Data.TimeMain + " " + Data.MyPlane.Score + " " + Play.Has<MenuPause_Touhou>() + " " + Object.FindObjectsOfType<BaseMyPlane>().Length);
                 run.Press(KeyCode.Escape, 30);
                 run.Press(KeyCode.UpArrow);
                 run.Press(KeyCode.Z, 60);
-                s.Add(SceneManager.GetActiveScene().name);
+                s.Add(SceneManager.GetActiveScene().name + " " + Object.FindObjectsOfType<BaseMyPlane>().Length);
                 return s;
             });
             Assert.Equal("300 Continue,Save Replay,Retry,0,10,000,Return to Title Continue", seen[0]);
             Assert.Equal("300", seen[1]);
             Assert.Equal("312 False", seen[2]);
-            Assert.Equal("TouhouStage 41 0 False", seen[3]);
-            Assert.Equal("MenuMainTouhou", seen[4]);
+            Assert.Equal("TouhouStage 41 0 False 1", seen[3]);
+            Assert.Equal("MenuMainTouhou 0", seen[4]);
         }
 
         /// <summary>

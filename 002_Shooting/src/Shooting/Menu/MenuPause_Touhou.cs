@@ -242,9 +242,8 @@ namespace Shooting.Menu
       myPlane.Score = repinfo.MyPlaneData[m].Score;
       myPlane.GamePosition = new Vector2(repinfo.MyPlaneData[m].PosX, repinfo.MyPlaneData[m].PosY);
       stage.MyPlane = myPlane;
-      // The plane is kept across the scene load. The old plane is disposed before PresentStageData
-      // is swapped.
-      DontDestroyOnLoad(myPlane.gameObject);
+      // The stage takes its scene's own plane, so this one goes with the old scene. The old plane
+      // is disposed before PresentStageData is swapped.
       GlobalDataPackage.PresentStageData.MyPlane.Dispose(-1);
       GlobalDataPackage.PresentStageData = stage;
       GlobalDataPackage.Rep.DataPosition = repinfo.MyPlaneData[m].DataPosition;

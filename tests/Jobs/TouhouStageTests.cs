@@ -31,6 +31,13 @@ namespace Tests.Jobs
             get { return GlobalDataPackage.PresentStageData; }
         }
 
+        static bool TouchedCat()
+        {
+            bool touched;
+            Steamworks.SteamUserStats.GetAchievement(THF_Achi.THF_TouchCat.ToString(), out touched);
+            return touched;
+        }
+
         [Fact]
         public void ThePlaneMovesShootsAndBombsAndTheWavesEnemiesAndItemsShowOnThePanel()
         {
@@ -61,17 +68,23 @@ namespace Tests.Jobs
             Assert.Equal(power[0].PadLeft(3, '0'), power[1]);
         }
 
-        /// <summary> The mid-boss at tick 5300; once it is beaten and gone, route B's waves come. </summary>
+        /// <summary>
+        /// The mid-boss at tick 5300 flies into the plane, held on its way: the cat's achievement.
+        /// Once it is beaten and gone, route B's waves come. The play saved as a replay and played
+        /// back on a fresh start (the same start tick) touches the cat again, with no achievement.
+        /// </summary>
         [Fact]
         public void TheMidBossGoneTheStageTakesRouteB()
         {
-            List<string> seen = Game.Play(() =>
+            string dir = Game.NewDir();
+            List<string> seen = Game.Play(dir, () =>
             {
                 GlobalDataPackage.TestStartTime = 5250;
-                Run run = new Run("TouhouStage");
+                Run run = new Run("TouhouStage", null, new KeyPlan().Hold(1, 69, KeyCode.UpArrow));
                 run.Until(() => Data.Boss != null, 400);
                 List<string> s = new List<string> { Data.TimeMain + " " + Data.Boss.GetType().Name };
                 run.Frames(100);
+                s.Add(TouchedCat().ToString());
                 Data.Boss.OnSpell = true;
                 Data.Boss.HealthPoint = 0;
                 run.Frames(3);
@@ -79,11 +92,32 @@ namespace Tests.Jobs
                 run.Until(() => Data.Boss == null, 400);
                 run.Frames(150);
                 s.Add(string.Join(",", View.Sprites().Where(x => x.StartsWith("EnemyGhost")).Take(1).Select(x => x.Split(' ')[0])));
+                // Pause, Save Replay, slot 01, the name "A".
+                run.Press(KeyCode.Escape, 10);
+                run.Press(KeyCode.DownArrow);
+                run.Press(KeyCode.Z, 30);
+                run.Press(KeyCode.Z, 30);
+                run.Press(KeyCode.UpArrow);
+                run.Press(KeyCode.Return, 30);
                 return s;
             });
+            string replay = Game.Play(dir, () =>
+            {
+                GlobalDataPackage.TestStartTime = 5250;
+                Run run = new Run("MenuMainTouhou");
+                run.Until(() => Play.Selected() == "Start", 400);
+                // Replay, slot 01.
+                run.Press(KeyCode.DownArrow);
+                run.Press(KeyCode.Z, 30);
+                run.Press(KeyCode.Z, 10);
+                run.Until(() => Data.TimeMain == 5340, 400);
+                return Data.OnReplay + " " + Data.Boss.HitCheck(Data.MyPlane) + " " + TouchedCat();
+            });
             Assert.Equal("5300 BossNeko01", seen[0]);
-            Assert.Equal("-1 0", seen[1]);
-            Assert.StartsWith("EnemyGhost", seen[2]);
+            Assert.Equal("True", seen[1]);
+            Assert.Equal("-1 0", seen[2]);
+            Assert.StartsWith("EnemyGhost", seen[3]);
+            Assert.Equal("True True False", replay);
         }
 
         /// <summary>
@@ -194,9 +228,7 @@ namespace Tests.Jobs
                 Data.MyPlane.GamePosition = Data.Boss.GamePosition;
                 run.Until(() => Play.Has<MenuPause_Touhou>(), 100);
                 run.Frames(30);
-                bool touchedCat;
-                Steamworks.SteamUserStats.GetAchievement(THF_Achi.THF_TouchCat.ToString(), out touchedCat);
-                List<string> s = new List<string> { Data.MyPlane.Life + " " + Play.Selected() + " " + string.Join(",", View.Texts().Take(2)) + " " + touchedCat };
+                List<string> s = new List<string> { Data.MyPlane.Life + " " + Play.Selected() + " " + string.Join(",", View.Texts().Take(2)) + " " + TouchedCat() };
                 run.Press(KeyCode.Z, 40);
                 s.Add(Data.MyPlane.Life + " " + Data.MyPlane.Score + " " + Data.ContinueTimes + " " + Play.Has<MenuPause_Touhou>());
                 run.Press(KeyCode.Escape, 30);

@@ -259,8 +259,8 @@ namespace Shooting.Planes.MyPlane
             if (!Hit && Boss != null && Boss.HitEnabled && Boss.HitCheck(this))
             {
                 Hit = true;
-                // Touching the cat (the Neko bosses) earns its achievement.
-                if (Boss is BossStory.BossNeko)
+                // Touching the cat (the Neko bosses) earns its achievement, outside replays.
+                if (Boss is BossStory.BossNeko && !StageData.OnReplay)
                     SteamStatsAndAchievements.Instance.SetAchievement(THF_Achi.THF_TouchCat);
             }
             if (Hit)

@@ -29,16 +29,22 @@ namespace Tests.Jobs
             return GlobalDataPackage.PresentStageData.TimeMain;
         }
 
+        /// <summary>
+        /// The stage road plays St05/A's patterns, one of them damaged here: the message, and the
+        /// others play.
+        /// </summary>
         [Fact]
         public void ThePauseListsTheUserBarrageFilesTheChosenOnePlaysInPlaceOfTheStageRoadAndRetryKeepsIt()
         {
-            List<string> seen = Game.Play(() =>
+            string dir = Game.NewDir();
+            File.WriteAllText(Path.Combine(dir, "UserBarrage/St05/A/02.mbg"), "Beat:one");
+            List<string> seen = Game.Play(dir, () =>
             {
                 Run run = new Run("MenuMain");
                 run.Until(() => Play.Selected() == "Start", 400);
                 run.Press(KeyCode.Z);
-                run.Until(() => Play.Has<Stage>() && Tick() > 10, 600);
-                List<string> s = new List<string> { Patterns() };
+                List<string> shown = MessageBoxes.Watch(() => run.Until(() => Play.Has<Stage>() && Tick() > 10, 600));
+                List<string> s = new List<string> { string.Join("|", shown) + " " + Patterns() };
                 run.Press(KeyCode.Escape, 5);
                 s.Add(string.Join("|", View.Texts().Where(t => t.StartsWith("UserBarrage/"))));
                 run.Press(KeyCode.DownArrow);
@@ -56,7 +62,7 @@ namespace Tests.Jobs
                 s.Add(Engine.Exceptions.Count.ToString());
                 return s;
             });
-            Assert.Matches("^(UserBarrage/St05/A/[^ ]+\\.mbg ?)+$", seen[0]);
+            Assert.Equal("弹幕文件加载失败 UserBarrage/St05/A/01.mbg UserBarrage/St05/A/02.mbg UserBarrage/St05/A/03.mbg", seen[0]);
             Assert.Equal(new[] { "UserBarrage/Fairies.xml", "UserBarrage/Flower.brg", "UserBarrage/LaserGate.brg" }, seen[1].Split('|').OrderBy(f => f));
             Assert.EndsWith(".xml", seen[1]);
             Assert.Equal("UserBarrage/Fairies.xml", seen[2]);

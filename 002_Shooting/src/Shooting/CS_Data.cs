@@ -22,15 +22,15 @@ namespace Shooting
         /// Reads a *.brg (XML of BarrageData.Barrage) or a *.mbg (text, see LoadMbg).
         /// </summary>
         public CS_Data(string Path)
-            : this(Path.EndsWith(".mbg", StringComparison.OrdinalIgnoreCase) ? LoadMbg(Path) : BarrageData.Barrage.Load(Path), Path)
+            : this(Path.EndsWith(".mbg", StringComparison.OrdinalIgnoreCase) ? LoadMbgOrNull(Path) : BarrageData.Barrage.Load(Path), Path)
         {
         }
 
         public CS_Data(BarrageData.Barrage Data, string Key)
         {
             this.Key = Key;
-            // Barrage.Load has already shown its message when it gives null; the pattern is then
-            // empty.
+            // Barrage.Load and LoadMbgOrNull have already shown their message when they give null;
+            // the pattern is then empty.
             this.Data = Data ?? new BarrageData.Barrage();
             foreach (BaseClass item in AllObjects())
             {
@@ -103,6 +103,22 @@ namespace Shooting
                 }
             }
             return null;
+        }
+
+        /// <summary>
+        /// LoadMbg, or as Barrage.Load does for a file it can't read: the message and null.
+        /// </summary>
+        static BarrageData.Barrage LoadMbgOrNull(string Path)
+        {
+            try
+            {
+                return LoadMbg(Path);
+            }
+            catch
+            {
+                System.Windows.Forms.MessageBox.Show("弹幕文件加载失败");
+                return null;
+            }
         }
 
         /// <summary>

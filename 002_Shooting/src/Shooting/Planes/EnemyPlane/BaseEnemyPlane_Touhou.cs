@@ -1,5 +1,6 @@
 using UnityEngine;
 using Shooting.Planes.Effect;
+using Shooting.Planes.MyPlane;
 
 namespace Shooting.Planes.EnemyPlane
 {
@@ -94,6 +95,8 @@ namespace Shooting.Planes.EnemyPlane
             GiveItems(ItemType.BluePoint, BlueCount);
             GiveItems(ItemType.Gold, GoldCount);
             GiveItems(ItemType.GreenPoint, GreenCount);
+            // The Melretor plane's experience: ten Exp items (50 Exp) for each of those items.
+            if (MyPlane is MyPlane_Melretor) GiveItems(ItemType.Exp, 10 * (RedCount + BlueCount + GoldCount + GreenCount));
         }
 
         private void GiveItems(ItemType Type, int Count)

@@ -27,10 +27,11 @@ namespace Shooting.Planes.Story
             }
 
             // True for only one tick, since Time keeps stepping during the exit. Starts the
-            // barrage and restores full volume.
+            // barrage, restores full volume and lets the plane shoot again (the story stopped it).
             if (Story.Time == Story.SData.ConversationList.Count)
             {
                 BGMPlayer.Instance.Volume = GlobalDataPackage.SettingData.BGMVolume;
+                GlobalDataPackage.PresentStageData.MyPlane.ShootEnabled = true;
                 string Dir = "UserBarrage/1-1/02.brg";
                 CS_Data cs_Data = new CS_Data(Dir);
                 CSEmitterController controller = ObjectManager.Instance.Generate_CSController(cs_Data, false, true);

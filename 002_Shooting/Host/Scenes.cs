@@ -39,7 +39,7 @@ namespace Host
             {
                 Persistent();
                 if (melretor && Shooting.Data.MelretorData.Instance == null)
-                    Make.Root("MelretorData").Add<Shooting.Data.MelretorData>();
+                    Make.Root("MelretorData").Add<Shooting.Data.MelretorData>(d => d.LifeCount = 2);
                 build();
                 Make.Finish();
             });

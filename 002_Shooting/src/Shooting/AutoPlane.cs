@@ -8,7 +8,7 @@ namespace Shooting
     /// Bullets inside the warning range push the plane away (P: by distance; with Prognosis,
     /// D: by approach speed and D2: out of the bullet's path), the locked enemy pulls it under
     /// itself and the field's edges push it back. Every CtrlCircle ticks the push becomes the
-    /// arrow keys, with the slow key for small pushes; the plane always shoots.
+    /// arrow keys, with the slow key for small pushes; the plane shoots unless a story is shown.
     /// </summary>
     public class AutoPlane : MonoBehaviour
     {
@@ -67,7 +67,7 @@ namespace Shooting
             Key.ArrowUp = LastKeys.ArrowUp;
             Key.ArrowDown = LastKeys.ArrowDown;
             Key.Key_Shift = LastKeys.Key_Shift;
-            Key.Key_Z = true;
+            Key.Key_Z |= StageData.Story == null;
             Key.Key_X = AutoBomb && Danger(StageData, MyPlane);
         }
 

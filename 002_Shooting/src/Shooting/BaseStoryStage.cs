@@ -29,6 +29,9 @@ namespace Shooting
             StageData.VibrateStop();
             StageData.GameUnPause();
             StageData.EffectList.Clear();
+            // The plane kept across the load from a stage ends with it.
+            if (StageData.MyPlane != null)
+                StageData.MyPlane.Dispose();
             Application.targetFrameRate = 600;
         }
 

@@ -7,7 +7,8 @@ using UnityEngine.UI;
 namespace Shooting.Menu
 {
     /// <summary>
-    /// Name entry over a replay slot, then the replay is written to Replay/thf_RepFileNum.rpy.
+    /// Name entry over a replay slot, then the replay is written to the file its list shows for
+    /// the slot: Replay/thf_RepFileNum.rpy, or Replay/ProB_RepFileNum.rpy under the Melretor list.
     /// Up/Down change the letter under the cursor, Left/Right move the cursor, Submit saves, Cancel
     /// or Pause goes back unsaved. Either way the parent list comes back with ParentButton selected.
     /// </summary>
@@ -103,7 +104,8 @@ namespace Shooting.Menu
         /// </summary>
         protected virtual void Save(string Name)
         {
-            string fileName = "Replay/thf_" + RepFileNum + ".rpy";
+            MenuReplaySaverMelretor listMelretor = ParentMenu.GetComponent<MenuReplaySaverMelretor>();
+            string fileName = (listMelretor != null ? "Replay/ProB_" : "Replay/thf_") + RepFileNum + ".rpy";
             StageDataPackage stageData = GlobalDataPackage.PresentStageData;
             ReplayInfo info = stageData.RepInfo;
             DateTime now = DateTime.Now;
@@ -120,7 +122,6 @@ namespace Shooting.Menu
                 list.ReplaySaved = true;
                 ParentButton.GetComponent<BaseMenuItemTMP>().SetText(RepFileNum + " " + list.SetDescroption(fileName));
             }
-            MenuReplaySaverMelretor listMelretor = ParentMenu.GetComponent<MenuReplaySaverMelretor>();
             if (listMelretor != null)
             {
                 listMelretor.ReplaySaved = true;

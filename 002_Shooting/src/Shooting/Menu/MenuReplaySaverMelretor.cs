@@ -17,7 +17,7 @@ namespace Shooting.Menu
         {
             SetParentInterface();
 
-            // 25 slots, saved as Replay/thf_01.rpy through thf_25.rpy.
+            // 25 slots, saved as Replay/ProB_01.rpy through ProB_25.rpy.
             int itemCount = 25;
             for (int i = 0; i < itemCount; i++)
             {
@@ -25,7 +25,7 @@ namespace Shooting.Menu
 
                 // Each row reads its file's header to show the date, player and rank, or dashes if
                 // the file is empty or unreadable.
-                button.GetComponent<BaseMenuItemTMP>().SetText(SetDescroption("Replay/thf_" + (i + 1).ToString("00") + ".rpy"));
+                button.GetComponent<BaseMenuItemTMP>().SetText(SetDescroption("Replay/ProB_" + (i + 1).ToString("00") + ".rpy"));
                 button.GetComponent<MoveToPoint>().DestPoint = new Vector2(0, -i * 48);
                 button.GetComponent<MenuSoundPlay>().SoundName = SoundNames[i % 8];
                 button.transform.SetParent(MenuCanvas.transform);

@@ -16,7 +16,7 @@ namespace Tests.Jobs
     public class MelretorTests
     {
         [Fact]
-        public void TheDemoRunsFromTheTitleThroughItsStoriesAndTheStageBackToTheStageSelect()
+        public void TheDemoRunsFromTheTitleThroughTheStageBackToTheStageSelectWhereItsPointBuysASkill()
         {
             List<string> seen = Game.Play(() =>
             {
@@ -29,6 +29,7 @@ namespace Tests.Jobs
                     for (int i = 0; i < n && !done(); i++)
                         run.Press(KeyCode.LeftControl, 1);
                 }
+                bool PlaneDrawn() => Play.Screen().Split('|').Any(t => System.Text.RegularExpressions.Regex.IsMatch(t, @"^Melretor\d+ \("));
                 run.Frames(5);
                 run.Press(KeyCode.Z, 20);
                 run.Until(() => Play.Selected() == "Start", 200);
@@ -37,74 +38,59 @@ namespace Tests.Jobs
                 run.Press(KeyCode.Z, 30);
                 SkipUntil(() => SceneManager.GetActiveScene().name == "MelretorStageSelectA", 1500);
                 run.Until(() => Play.Selected() == "Stage1-1", 100);
-                // The most lives the skill menu sells, so that the untrained AI sees the stage out.
-                MelretorData.Instance.LifeCount = 8;
                 run.Press(KeyCode.Z);
                 run.Until(() => GlobalDataPackage.PresentStageData.TimeMain == 200, 600);
-                MyPlane_Melretor plane = (MyPlane_Melretor)GlobalDataPackage.PresentStageData.MyPlane;
-                // The experience its pickups would give: one level more, and a skill point.
-                plane.Exp += 1500;
-                run.Frames(2);
+                StageDataPackage stage = GlobalDataPackage.PresentStageData;
+                MyPlane_Melretor plane = (MyPlane_Melretor)stage.MyPlane;
+                // The stage's dialogue under the AI: the player's Z taps move it on.
+                run.Until(() => stage.Story != null, 300);
+                for (int i = 0; i < 100 && stage.Story != null; i++)
+                    run.Press(KeyCode.Z, 1);
+                // The untrained AI is hit: a spare life goes, not the game.
+                run.Until(() => plane.MissCount > 0, 1500);
+                s.Add((stage.Story == null) + " " + plane.Life + " " + Play.Has<MenuPause>());
+                // It may still lose them all; the player continues each game over (Try Again).
+                for (int i = 0; i < 5 && run.Until(() => Play.Has<ClearBonus_Melretor>() || Play.Selected() == "TryAgain", 2500) && !Play.Has<ClearBonus_Melretor>(); i++)
+                    run.Press(KeyCode.Z, 30);
+                s.Add(Play.Has<ClearBonus_Melretor>() + " " + (plane.Score >= 100000));
                 s.Add(Play.Screen());
-                // The stage's dialogue: Special takes the plane from the AI, whose Shoot would hold it.
-                run.Until(() => GlobalDataPackage.PresentStageData.Story != null, 300);
-                for (int i = 0; i < 200 && GlobalDataPackage.PresentStageData.Story != null; i++)
-                {
-                    run.Keys.Hold(run.Frame + 1, run.Frame + 2, KeyCode.C).Hold(run.Frame + 1, run.Frame + 1, KeyCode.LeftControl);
-                    run.Frames(2);
-                }
-                s.Add(run.Until(() => Play.Has<ClearBonus_Melretor>(), 2500) + " " + (plane.Score >= 100000));
                 run.Until(() => SceneManager.GetActiveScene().name == "Story03", 400);
-                s.Add(SceneManager.GetActiveScene().name + " " + MelretorData.Instance.Level + " " + MelretorData.Instance.Exp + " " + MelretorData.Instance.SkillPoint);
-                SkipUntil(() => SceneManager.GetActiveScene().name == "MelretorStageSelectA", 1500);
-                s.Add(string.Join(" ", Engine.Exceptions.Select(e => e.GetType().Name)));
-                return s;
-            });
-            Assert.Equal(new[] { "MemuTitle", "MelretorMenuMain", "Story01", "Story02", "MelretorStageSelectA", "MelretorStage01" }, seen.Take(6));
-            string[] stage = seen[6].Split('|');
-            Assert.Contains(stage, t => System.Text.RegularExpressions.Regex.IsMatch(t, @"^Melretor\d+ \("));
-            Assert.Contains(stage, t => t.StartsWith("ENLine"));
-            Assert.Contains(stage, t => t.StartsWith("ExpLine"));
-            Assert.Equal("True True", seen[7]);
-            Assert.Equal(new[] { "Story03", "Story03 1 500 1", "MelretorStageSelectA" }, seen.Skip(8).Take(3));
-            Assert.Equal("", seen.Last());
-        }
-
-        [Fact]
-        public void PointsBuySkillsInThePropertyWindowAndTheBoughtOptionFliesInTheStage()
-        {
-            List<string> seen = Game.Play(() =>
-            {
-                List<string> s = new List<string>();
-                Run run = new Run("MelretorStageSelectA");
-                run.Until(() => Play.Selected() == "Stage1-1", 100);
+                run.Frames(2);
+                // The Exp items picked up leveled the plane: one skill point a level.
                 MelretorData data = MelretorData.Instance;
-                data.SkillPoint = 1;
+                s.Add((data.Level > 0) + " " + (data.SkillPoint == data.Level) + " " + PlaneDrawn());
+                SkipUntil(() => SceneManager.GetActiveScene().name == "MelretorStageSelectA", 1500);
+                run.Until(() => Play.Selected() == "Stage1-1", 100);
+                s.Add(PlaneDrawn().ToString());
+                int points = data.SkillPoint;
                 run.Press(KeyCode.C, 20);
-                for (int i = 0; i < 12 && Play.Selected() != "SubPower"; i++)
+                for (int i = 0; i < 12 && Play.Selected() != "Prognosis"; i++)
                     run.Press(KeyCode.DownArrow);
                 run.Press(KeyCode.Z, 10);
                 s.Add(Play.Has<CheckSkillPointMenu>().ToString());
                 run.Press(KeyCode.Z, 10);
-                s.Add(data.SubPower + " " + data.SkillPoint + " " + Play.Has<CheckSkillPointMenu>() + " " + Play.Selected());
-                // No points left: the window asks nothing.
-                run.Press(KeyCode.Z, 10);
-                s.Add(Play.Has<CheckSkillPointMenu>().ToString());
-                // A skill dearer than the points held stays locked and costs nothing.
-                data.SkillPoint = 1;
+                s.Add(data.Prognosis + " " + (points - data.SkillPoint) + " " + Play.Screen().Split('|').Count(t => t.StartsWith("Skill_On ")));
+                // A skill dearer than the points left stays locked and costs nothing.
                 for (int i = 0; i < 12 && Play.Selected() != "BulletWallRecognition"; i++)
-                    run.Press(KeyCode.UpArrow);
+                    run.Press(KeyCode.DownArrow);
                 run.Press(KeyCode.Z, 10);
                 run.Press(KeyCode.Z, 10);
-                s.Add(data.BulletWallRecognition + " " + data.SkillPoint);
+                s.Add(data.BulletWallRecognition + " " + (points - data.SkillPoint));
                 run.Press(KeyCode.X, 30);
                 s.Add(Play.Has<PropertyWindow>() + " " + Play.Selected());
+                // The bought skill flies in the next stage.
                 run.Press(KeyCode.Z);
                 run.Until(() => SceneManager.GetActiveScene().name == "MelretorStage01" && GlobalDataPackage.PresentStageData.TimeMain > 10, 300);
-                s.Add(GlobalDataPackage.PresentStageData.MyPlane.Power + " " + Play.Screen().Split('|').Count(t => t.StartsWith("MelretorOption ")));
+                s.Add(GlobalDataPackage.PresentStageData.AI.Prognosis.ToString());
+                s.Add(string.Join(" ", Engine.Exceptions.Select(e => e.GetType().Name)));
                 return s;
             });
-            Assert.Equal(new[] { "True", "1 0 False SubPower", "False", "Locked 1", "False Stage1-1", "100 1" }, seen);
+            Assert.Equal(new[] { "MemuTitle", "MelretorMenuMain", "Story01", "Story02", "MelretorStageSelectA", "MelretorStage01", "True 1 False", "True True" }, seen.Take(8));
+            string[] stage = seen[8].Split('|');
+            Assert.Contains(stage, t => System.Text.RegularExpressions.Regex.IsMatch(t, @"^Melretor\d+ \("));
+            Assert.Contains(stage, t => t.StartsWith("ENLine"));
+            Assert.Contains(stage, t => t.StartsWith("ExpLine"));
+            Assert.Equal(new[] { "Story03", "True True False", "MelretorStageSelectA", "False", "True", "On 1 1", "Locked 1", "False Stage1-1", "MelretorStage01", "True", "" }, seen.Skip(9));
         }
 
         [Fact]
@@ -124,18 +110,18 @@ namespace Tests.Jobs
                 run.Press(KeyCode.Z, 30);
                 run.Press(KeyCode.UpArrow);
                 run.Press(KeyCode.Z, 40);
-                ReplayInfo info = Replay.ReadTitle("Replay/thf_01.rpy");
-                s.Add(info.PlayerName + " " + info.MyPlaneName + " " + info.LastStage + " " + Play.Screen().Split('|').First(t => t.StartsWith("A ")));
+                ReplayInfo info = Replay.ReadTitle("Replay/ProB_01.rpy");
+                s.Add(info.PlayerName + " " + info.MyPlaneName + " " + info.LastStage + " " + Play.Screen().Split('|').First(t => t.StartsWith("A ")) + " " + File.Exists("Replay/thf_01.rpy"));
                 // One save a visit: another slot opens no name entry.
                 run.Press(KeyCode.DownArrow);
                 run.Press(KeyCode.Z, 30);
-                s.Add(Play.Has<MenuReplayName>() + " " + File.Exists("Replay/thf_02.rpy"));
+                s.Add(Play.Has<MenuReplayName>() + " " + File.Exists("Replay/ProB_02.rpy"));
                 run.Press(KeyCode.Escape, 40);
                 s.Add(Play.Has<MenuReplaySaverMelretor>() + " " + Play.Has<MenuPause>() + " " + Play.Selected());
                 return s;
             });
             Assert.Equal("True 01", seen[0]);
-            Assert.Matches(@"^A Melretor 1-1 A +\d\d/\d\d/\d\d +Melretor", seen[1]);
+            Assert.Matches(@"^A Melretor 1-1 A +\d\d/\d\d/\d\d +Melretor.* False$", seen[1]);
             Assert.Equal("False False", seen[2]);
             Assert.Equal("False True SaveReplay", seen[3]);
         }

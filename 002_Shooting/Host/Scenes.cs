@@ -40,7 +40,7 @@ namespace Host
                 Persistent();
                 Make.Root("ScreenShot").Add<ScreenShot>();
                 if (melretor && Shooting.Data.MelretorData.Instance == null)
-                    Make.Root("MelretorData").Add<Shooting.Data.MelretorData>();
+                    Make.Root("MelretorData").Add<Shooting.Data.MelretorData>(d => d.LifeCount = 2);
                 build();
                 Make.Finish();
             });

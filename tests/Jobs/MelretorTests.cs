@@ -118,12 +118,18 @@ namespace Tests.Jobs
                 s.Add(Play.Has<MenuReplayName>() + " " + File.Exists("Replay/ProB_02.rpy"));
                 run.Press(KeyCode.Escape, 40);
                 s.Add(Play.Has<MenuReplaySaverMelretor>() + " " + Play.Has<MenuPause>() + " " + Play.Selected());
+                // Return to Title: the stage's plane goes with the stage.
+                run.Press(KeyCode.DownArrow);
+                run.Press(KeyCode.DownArrow);
+                run.Press(KeyCode.Z, 40);
+                s.Add(SceneManager.GetActiveScene().name + " " + Object.FindObjectsOfType<BaseMyPlane>().Length);
                 return s;
             });
             Assert.Equal("True 01", seen[0]);
             Assert.Matches(@"^A Melretor 1-1 A +\d\d/\d\d/\d\d +Melretor.* False$", seen[1]);
             Assert.Equal("False False", seen[2]);
             Assert.Equal("False True SaveReplay", seen[3]);
+            Assert.Equal("MelretorMenuMain 0", seen[4]);
         }
 
         [Fact]

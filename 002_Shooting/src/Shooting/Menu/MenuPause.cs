@@ -148,7 +148,8 @@ namespace Shooting.Menu
       {
 
       }
-      Task = () => { SceneManager.LoadScene("MelretorMenuMain"); };
+      // The plane kept from the stage select ends with the stage.
+      Task = () => { GlobalDataPackage.PresentStageData.MyPlane.Dispose(); SceneManager.LoadScene("MelretorMenuMain"); };
       WaitToStart();
     }
     public void SaveReplay()

@@ -16,6 +16,17 @@ namespace Tests.Jobs
             run.Frames(1 + after);
         }
 
+        /// <summary> In a Touhou stage: Pause, Save Replay, slot 01, the name "A"; Return saves it. </summary>
+        public static void SaveReplay(this Run run)
+        {
+            run.Press(KeyCode.Escape, 10);
+            run.Press(KeyCode.DownArrow);
+            run.Press(KeyCode.Z, 30);
+            run.Press(KeyCode.Z, 30);
+            run.Press(KeyCode.UpArrow);
+            run.Press(KeyCode.Return, 30);
+        }
+
         public static string Selected()
         {
             GameObject selected = EventSystem.current == null ? null : EventSystem.current.currentSelectedGameObject;

@@ -37,13 +37,8 @@ namespace Tests.Jobs
                 run.Frames(360);
                 int tick = Stage().TimeMain;
                 List<string> s = new List<string> { tick + " " + Stage().MyPlane.Score };
-                // Pause, Save Replay, slot 01, the name "A", Return saves; back, Return to Title.
-                run.Press(KeyCode.Escape, 10);
-                run.Press(KeyCode.DownArrow);
-                run.Press(KeyCode.Z, 30);
-                run.Press(KeyCode.Z, 30);
-                run.Press(KeyCode.UpArrow);
-                run.Press(KeyCode.Return, 30);
+                // The replay saved as "A" in slot 01; back, Return to Title.
+                run.SaveReplay();
                 run.Press(KeyCode.X, 30);
                 ReturnToTitle(run, 2);
                 // Replay, slot 01; Equals plays it six times as fast, then on to the paused tick.

@@ -92,13 +92,7 @@ namespace Tests.Jobs
                 run.Until(() => Data.Boss == null, 400);
                 run.Frames(150);
                 s.Add(string.Join(",", View.Sprites().Where(x => x.StartsWith("EnemyGhost")).Take(1).Select(x => x.Split(' ')[0])));
-                // Pause, Save Replay, slot 01, the name "A".
-                run.Press(KeyCode.Escape, 10);
-                run.Press(KeyCode.DownArrow);
-                run.Press(KeyCode.Z, 30);
-                run.Press(KeyCode.Z, 30);
-                run.Press(KeyCode.UpArrow);
-                run.Press(KeyCode.Return, 30);
+                run.SaveReplay();
                 return s;
             });
             string replay = Game.Play(dir, () =>

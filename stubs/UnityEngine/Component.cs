@@ -19,7 +19,7 @@ namespace UnityEngine
         internal bool m_StartQueued;
         internal bool m_DestroyPending;
         internal Messages m_Messages;
-        internal Action m_FixedUpdateAction, m_UpdateAction, m_LateUpdateAction;
+        internal Action m_FixedUpdateAction, m_UpdateAction, m_LateUpdateAction, m_OnGUIAction;
 
         public Component()
         {

@@ -365,7 +365,7 @@ namespace UnityEngine
                         a = c.m_LateUpdateAction ?? (c.m_LateUpdateAction = (Action)Delegate.CreateDelegate(typeof(Action), c, c.m_Messages.LateUpdate));
                         break;
                     default:
-                        a = (Action)Delegate.CreateDelegate(typeof(Action), c, c.m_Messages.OnGUI);
+                        a = c.m_OnGUIAction ?? (c.m_OnGUIAction = (Action)Delegate.CreateDelegate(typeof(Action), c, c.m_Messages.OnGUI));
                         break;
                 }
                 try

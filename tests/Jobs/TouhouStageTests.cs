@@ -1,5 +1,7 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
+using System.Threading;
 using Host;
 using Shooting;
 using Shooting.Menu;
@@ -125,6 +127,9 @@ namespace Tests.Jobs
             List<string> seen = Game.Play(() =>
             {
                 GlobalDataPackage.TestStartTime = 12000;
+                // The fight begins under a culture whose decimal separator is a comma.
+                CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
                 Run run = new Run("TouhouStage");
                 run.Until(() => Data.Story != null, 400);
                 run.Frames(30);
@@ -132,7 +137,8 @@ namespace Tests.Jobs
                 run.Keys.Hold(run.Frame + 1, run.Frame + 100, KeyCode.LeftControl);
                 run.Until(() => Data.Story == null, 400);
                 BaseBoss boss = Data.Boss;
-                s.Add(boss.Life + " " + boss.OnSpell + " " + boss.Enabled);
+                s.Add(boss.Life + " " + boss.OnSpell + " " + boss.Enabled + " " + GameObject.Find("SpellClock").GetComponent<TMPro.TextMeshPro>().text);
+                Thread.CurrentThread.CurrentCulture = culture;
                 run.Keys.Hold(run.Frame + 1, run.Frame + 3000, KeyCode.Z);
                 run.Frames(200);
                 Transform bar = GameObject.Find("Line").transform;
@@ -158,7 +164,7 @@ namespace Tests.Jobs
             });
             Assert.Contains("This wind smells of cats.", seen[0].Split('|'));
             Assert.Contains("Reimu", seen[0].Split('|'));
-            Assert.Equal("9 False True", seen[1]);
+            Assert.Matches(@"^9 False True \d+<size=-1.5>\.\d\d$", seen[1]);
             string[] hp = seen[2].Split(' ');
             Assert.True(float.Parse(hp[0]) < 10000, seen[2]);
             Assert.Equal(float.Parse(hp[0]) / 10000, float.Parse(hp[1]), 3);

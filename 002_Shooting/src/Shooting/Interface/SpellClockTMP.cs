@@ -112,7 +112,7 @@ namespace Shooting.Interface
         private void SetNum()
         {
             // 754 frames gives "12.57"; the fraction is drawn smaller after the dot.
-            string[] num = (TimeRemaining / 60).ToString("F2").Split('.');
+            string[] num = (TimeRemaining / 60).ToString("F2", System.Globalization.CultureInfo.InvariantCulture).Split('.');
             TMP.text = num[0]+"<size=-1.5>." + num[1]; 
         }
 

@@ -33,8 +33,8 @@ namespace Shooting.Interface
                 Num = -Num;
             }
             // "D" pads with leading zeros to the renderer count, e.g. Num 42 with six renderers
-            // gives "000042".
-            char[] TrueNum = Num.ToString("D" + Size.ToString()).ToCharArray();
+            // gives "000042"; a longer value keeps its last digits, e.g. 1234567 gives "234567".
+            char[] TrueNum = (Num % (long)System.Math.Pow(10, Size)).ToString("D" + Size.ToString()).ToCharArray();
 
 
 

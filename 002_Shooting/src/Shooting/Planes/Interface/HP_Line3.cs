@@ -16,6 +16,7 @@ namespace Shooting.Planes.Interface
         // Use this for initialization
         void Start()
         {
+            MyStart();
             // The full bar width is twice the sprite's horizontal half-extent.
             hpWidth = TxtureObject.bounds.extents.x * 2;
             maskLocalPos = new Vector2(0f, 0f);
@@ -23,6 +24,7 @@ namespace Shooting.Planes.Interface
             hpBgPos = new Vector2(0, 0);
             maskOriginalX = maskLocalPos.x;
             hpOriginalX = hpLocalPos.x;
+            Transparent = 0;
         }
         void Update()
         {

@@ -18,7 +18,7 @@ namespace Shooting
         {
             get
             {
-                return transform.localScale.x > 0 ? true : false;
+                return transform.localScale.x < 0 ? true : false;
             }
             set
             {

@@ -83,6 +83,7 @@ namespace Shooting.Interface
 
         private void SetNumColor(Color UnityColor)
         {
+            UnityColor.a = Transparent / 255;
             for (int i = 0; i < NumList.Count; i++)
             {
                 NumList[i].color = UnityColor;

@@ -14,7 +14,7 @@ namespace Shooting.Interface
         // Update is called once per frame
         void Update()
         {
-            if (TMP == null)
+            if (TMP == null || GlobalDataPackage.PresentStageData.MyPlane == null)
             {
                 return;
             }

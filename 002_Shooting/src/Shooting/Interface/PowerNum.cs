@@ -15,7 +15,7 @@ namespace Shooting.Interface
         // Update is called once per frame
         void Update()
         {
-            if (TextGroup == null)
+            if (TextGroup == null || GlobalDataPackage.PresentStageData.MyPlane == null)
             {
                 return;
             }

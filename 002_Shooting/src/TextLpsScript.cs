@@ -20,6 +20,7 @@ public class TextLpsScript : MonoBehaviour
     void Start()
     {
         startTime = Stopwatch.GetTimestamp();
+        TimeCount = startTime;
 
     }
     void FixedUpdate()

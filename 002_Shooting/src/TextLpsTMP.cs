@@ -23,6 +23,7 @@ public class TextLpsTMP : MonoBehaviour
     void Start()
     {
         startTime = Stopwatch.GetTimestamp();
+        TimeCount = startTime;
         TMP = GetComponent<TextMeshPro>();
     }
     void FixedUpdate()

@@ -8,12 +8,13 @@ public class Anima2dStateCtrl : MonoBehaviour
 
     void Update()
     {
-        // Exceptions are swallowed, so entries after a failing one keep their old frame.
+        // Null or destroyed entries are skipped, so the entries after them still get the frame.
         try
         {
             for (int i = 0; i < ClothStateList.Count; i++)
             {
-                ClothStateList[i].frame = StateIndex;
+                if (ClothStateList[i] != null)
+                    ClothStateList[i].frame = StateIndex;
             }
         }
         catch { }

@@ -226,7 +226,7 @@ namespace Shooting
                     SpriteDic.Add(TextureName, sp);
                 }
                 else
-                    MessageBox.Show("加载重复项", "Duplicated texture loaded." + sp.name);
+                    MessageBox.Show("加载重复项", "Duplicated texture loaded." + TextureName);
             }
         }
 

@@ -141,15 +141,18 @@ namespace Tests.Jobs
                 run.Frames(5);
                 SteamLeaderBoard board = SteamManager.Instance.SteamLeaderBoard;
                 List<string> s = new List<string> { MyRow(board, run) };
+                List<int> codes = new List<int>();
                 foreach (int score in new[] { 80000000, 70000000, 99000000 })
                 {
-                    board.CheckAndUploadScore(score, score / 1000000);
+                    board.CheckAndUploadScore(score, score / 1000000, codes.Add);
                     run.Frames(10);
                     s.Add(MyRow(board, run));
                 }
+                s.Add(string.Join(" ", codes));
                 return s;
             });
-            Assert.Equal(new[] { "none", "13 80000000 80", "13 80000000 80", "10 99000000 99" }, seen);
+            // A lower score keeps the best but still uploads its clear time and reports back.
+            Assert.Equal(new[] { "none", "13 80000000 80", "13 80000000 70", "10 99000000 99", "11 11 11" }, seen);
         }
     }
 }

@@ -279,6 +279,10 @@ public class MenuLeaderBoard : BaseMenu
                 else
                 {
                     ShowDataUI(FriendsData);
+                    // Puts CurStart back to the start of the cached friends page, which the
+                    // around-player view overwrote, so paging continues from that page.
+                    CurStart = 1 + (CurPage_friends - 1) * OnePageCount;
+                    CurEnd = CurStart + OnePageCount;
                 }
             }
             else if (CurReqState == ELeaderboardDataRequest.Friends)

@@ -169,9 +169,9 @@ namespace Shooting.Menu
     public override void EnableMenuItems()
     {
       base.EnableMenuItems();
-      // Re-enabling the items during a replay would turn index 1 back on, so it is switched off
-      // again.
-      if (GlobalDataPackage.PresentStageData.OnReplay)
+      // Re-enabling the items during a replay would turn save replay back on, so it is switched
+      // off again. Only the game-set menu still holds it at index 1: the others removed it in Awake.
+      if (GlobalDataPackage.PresentStageData.OnReplay && Mode == MenuMode.GameSet)
       {
         MenuItemObjList[1].GetComponent<Button>().interactable = false;
       }

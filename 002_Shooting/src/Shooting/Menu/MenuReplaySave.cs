@@ -91,8 +91,11 @@ namespace Shooting.Menu
             {
                 SoundManager.Instance.SoundPlay("se_cancel00.wav");
                 DisableMenuItems();
-                Vector3 Posv = MenuTitle.transform.localPosition;
-                MenuTitle.GetComponent<MoveToPoint2>().DestPoint = Posv + new Vector3(0, 2, 0);
+                if (MenuTitle != null)
+                {
+                    Vector3 Posv = MenuTitle.transform.localPosition;
+                    MenuTitle.GetComponent<MoveToPoint2>().DestPoint = Posv + new Vector3(0, 2, 0);
+                }
                 for (int i = 0; i < MenuItemObjList.Count; i++)
                     MenuItemObjList[i].GetComponent<MoveToPoint>().DestPoint.y = 600;
                 Task = () =>
@@ -130,8 +133,8 @@ namespace Shooting.Menu
 
                     if (RepInfo != null)
                     {
-                        description += RepInfo.PlayerName == null ? "        " : RepInfo.PlayerName.PadRight(8) + " ";
-                        description += RepInfo.Date == null ? "       " : RepInfo.Date.PadRight(9);
+                        description += RepInfo.PlayerName == null ? "         " : RepInfo.PlayerName.PadRight(8) + " ";
+                        description += RepInfo.Date == null ? "         " : RepInfo.Date.PadRight(9);
                         // The + is applied before ==, so the whole joined string is what gets
                         // compared with null.
                         description += RepInfo.MyPlaneName + RepInfo.WeaponType == null ? "               " : (RepInfo.MyPlaneName + RepInfo.WeaponType).PadRight(7);

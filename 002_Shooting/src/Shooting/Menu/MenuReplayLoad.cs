@@ -79,9 +79,14 @@ namespace Shooting.Menu
                             for (int j = 0; j < playerCount; j++)
                             {
 
-                                // The plane is always generated as AyaA, whatever plane the header
-                                // names. Its stats are then overwritten from the recorded data.
-                                var x = MyPlaneManager.Instance.GenerateMyPlane(MyPlaneFullName.AyaA);
+                                // The plane is generated from the plane name and shot type the
+                                // header records (joined, they are its full name), or as AyaA when
+                                // they name no plane. Its stats are then overwritten from the
+                                // recorded data.
+                                MyPlaneFullName recorded;
+                                if (!System.Enum.TryParse(RepInfo.MyPlaneName + RepInfo.WeaponType, out recorded))
+                                    recorded = MyPlaneFullName.AyaA;
+                                var x = MyPlaneManager.Instance.GenerateMyPlane(recorded);
 
                                 x.Life = RepInfo.MyPlaneData[j].Life;
                                 x.Spell = RepInfo.MyPlaneData[j].Spell;
@@ -158,8 +163,8 @@ namespace Shooting.Menu
             }
         }
         /// <summary>
-        /// Builds a fixed-width label from the replay header. A missing file or any exception
-        /// yields NullDescription, and a null header yields null.
+        /// Builds a fixed-width label from the replay header. A missing file, any exception or a
+        /// null header (another version's file) yields NullDescription.
         /// </summary>
         public string SetDescroption(string fileName)
         {
@@ -173,17 +178,17 @@ namespace Shooting.Menu
                     if (RepInfo != null)
                     {
                         // A null field becomes blanks so the columns after it stay aligned.
-                        description += RepInfo.PlayerName == null ? "        " : RepInfo.PlayerName.PadRight(8) + " ";
-                        description += RepInfo.Date == null ? "        " : RepInfo.Date.PadRight(9);
-                        description += RepInfo.Time == null ? "        " : RepInfo.Time.PadRight(6);
+                        description += RepInfo.PlayerName == null ? "         " : RepInfo.PlayerName.PadRight(8) + " ";
+                        description += RepInfo.Date == null ? "         " : RepInfo.Date.PadRight(9);
+                        description += RepInfo.Time == null ? "      " : RepInfo.Time.PadRight(6);
                         // The + is applied before ==, so the condition tests the joined string
                         // against null.
                         description += RepInfo.MyPlaneName + RepInfo.WeaponType == null ? "               " : (RepInfo.MyPlaneName + RepInfo.WeaponType).PadRight(8);
-                        description += RepInfo.LastStage == null ? "   " : RepInfo.LastStage.PadRight(4);
-                        description += RepInfo.SlowRate == null ? "   " : RepInfo.SlowRate.PadRight(4);
+                        description += RepInfo.LastStage == null ? "    " : RepInfo.LastStage.PadRight(4);
+                        description += RepInfo.SlowRate == null ? "    " : RepInfo.SlowRate.PadRight(4);
                     }
 
-                    return description;
+                    return description ?? NullDescription;
                 }
                 catch
                 {

@@ -11,6 +11,12 @@ namespace Shooting.Menu
         int Time;
         public int Delay = 20;
 
+        // The countdown starts from Delay as set when the component was added.
+        void Start()
+        {
+            Time = Delay;
+        }
+
         void Update()
         {
             if (Time <= 0)

@@ -41,8 +41,7 @@ namespace Shooting.Menu
             var OriginPoint = transform.localPosition;
             if ((OriginPoint - DestPoint).magnitude > 0.005f)
             {
-                // Vector2.Lerp drops z, so localPosition z becomes 0 on every step.
-                transform.localPosition = Vector2.Lerp(OriginPoint, DestPoint, Factor);
+                transform.localPosition = Vector3.Lerp(OriginPoint, DestPoint, Factor);
             }
         }
     }
@@ -64,8 +63,7 @@ namespace Shooting.Menu
             var OriginPoint = transform.position;
             if ((OriginPoint - target.position).magnitude > 0.005f)
             {
-                // Vector2.Lerp drops z here too, so the world z is set to 0 while moving.
-                transform.position = Vector2.Lerp(OriginPoint, target.position, Factor);
+                transform.position = Vector3.Lerp(OriginPoint, target.position, Factor);
             }
         }
     }

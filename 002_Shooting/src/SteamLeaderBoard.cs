@@ -167,17 +167,16 @@ public class SteamLeaderBoard : MonoBehaviour
                 }
                 else if (CurLBOperate == LBOperate.Upload)
                 {
-                    // A new score that beats the stored personal best replaces it. Any other is
-                    // sent with KeepBest: Steam keeps the best and still reports success, so the
-                    // chain goes on to the clear time and the caller's callback.
+                    // Uploads only when the new score beats the stored personal best (the clear
+                    // time kept beside it stays that best's); otherwise reports code 0, nothing
+                    // uploaded, at once.
                     if (CurClearScore > MaxClearScore)
                     {
                         UploadLB();
                     }
                     else
                     {
-                        SteamAPICall_t hSteamAPICall = SteamUserStats.UploadLeaderboardScore(ClearScoreLB, ELeaderboardUploadScoreMethod.k_ELeaderboardUploadScoreMethodKeepBest, CurClearScore, null, 0);
-                        OnLeaderboardUploadedCallResult.Set(hSteamAPICall);
+                        OnResponseUploadScore();
                     }
                 }
             }
@@ -328,8 +327,8 @@ public class SteamLeaderBoard : MonoBehaviour
     }
 
     /// <summary>
-    /// Looks up the player's best score, replaces it only if the new score beats it, then uploads
-    /// the clear time and reports the result code to the callback.
+    /// Looks up the player's best score, uploads only if the new score beats it, then uploads the
+    /// clear time; the result code goes to the callback.
     /// </summary>
     public void CheckAndUploadScore(int clearScore, int clearTime, _ResponseUploadScore _ResponseUploadScore = null)
     {

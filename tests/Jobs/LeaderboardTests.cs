@@ -151,8 +151,8 @@ namespace Tests.Jobs
                 s.Add(string.Join(" ", codes));
                 return s;
             });
-            // A lower score keeps the best but still uploads its clear time and reports back.
-            Assert.Equal(new[] { "none", "13 80000000 80", "13 80000000 70", "10 99000000 99", "11 11 11" }, seen);
+            // A lower score uploads nothing, the best keeps its clear time, and the caller still hears back.
+            Assert.Equal(new[] { "none", "13 80000000 80", "13 80000000 80", "10 99000000 99", "11 0 11" }, seen);
         }
     }
 }

@@ -183,8 +183,9 @@ namespace Shooting.Menu
     public override void EnableMenuItems()
     {
       base.EnableMenuItems();
-      // Keeps index 1 disabled during a replay after the base class re-enables everything.
-      if (GlobalDataPackage.PresentStageData.OnReplay)
+      // Keeps save replay disabled during a replay after the base class re-enables everything.
+      // Only the game-set menu still holds it at index 1: the others removed it in Awake.
+      if (GlobalDataPackage.PresentStageData.OnReplay && Mode == MenuMode.GameSet)
       {
         MenuItemObjList[1].GetComponent<Button>().interactable = false;
       }

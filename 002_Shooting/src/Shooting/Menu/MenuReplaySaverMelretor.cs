@@ -113,8 +113,8 @@ namespace Shooting.Menu
                     string Description = null;
                     if (info != null)
                     {
-                        Description += info.PlayerName == null ? "        " : info.PlayerName.PadRight(8) + " ";
-                        Description += info.Date == null ?       "       " : info.Date.PadRight(9);
+                        Description += info.PlayerName == null ? "         " : info.PlayerName.PadRight(8) + " ";
+                        Description += info.Date == null ?       "         " : info.Date.PadRight(9);
                         Description += info.MyPlaneName + info.WeaponType == null ? "               " : (info.MyPlaneName + info.WeaponType).PadRight(7);
 
                         // Any other rank adds no text.

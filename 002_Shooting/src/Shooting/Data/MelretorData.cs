@@ -5,7 +5,7 @@ namespace Shooting.Data
 {
     /// <summary>
     /// Progress and AI tuning for the Melretor craft. It is a MonoBehaviour singleton kept across
-    /// scenes and is also saved with a binary formatter.
+    /// scenes; its fields are also saved with a binary formatter.
     /// </summary>
     [System.Serializable]
     public class MelretorData : MonoBehaviour
@@ -67,30 +67,36 @@ namespace Shooting.Data
         public int WarningRangeLevel = 1;
 
         /// <summary>
-        /// Only MelretorData and LockState may be deserialized; any other type throws and leads to a
-        /// fresh file.
+        /// The saved fields: a MonoBehaviour itself can't be serialized, so the file holds their values.
+        /// </summary>
+        private static readonly System.Reflection.MemberInfo[] Fields = typeof(MelretorData).GetFields(
+            System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.DeclaredOnly);
+
+        /// <summary>
+        /// Only LockState may be deserialized (the other values are primitives); any other type
+        /// throws and leads to a fresh file.
         /// </summary>
         private sealed class MelretorDataBinder : System.Runtime.Serialization.SerializationBinder
         {
             public override System.Type BindToType(string assemblyName, string typeName)
             {
                 System.Type type = System.Type.GetType(typeName + ", " + assemblyName);
-                if (type == typeof(MelretorData) || type == typeof(LockState))
+                if (type == typeof(LockState))
                     return type;
                 throw new System.Runtime.Serialization.SerializationException("Unexpected type in save file: " + typeName);
             }
         }
 
         /// <summary>
-        /// Overwrites the file in the working directory; if Serialize throws, the stream is left
-        /// open.
+        /// Overwrites the file in the working directory.
         /// </summary>
         public void Save()
         {
-            FileStream fs = new FileStream(FileName, FileMode.Create);
-            BinaryFormatter bf = new BinaryFormatter();
-            bf.Serialize(fs, this);
-            fs.Close();
+            using (FileStream fs = new FileStream(FileName, FileMode.Create))
+            {
+                BinaryFormatter bf = new BinaryFormatter();
+                bf.Serialize(fs, System.Runtime.Serialization.FormatterServices.GetObjectData(this, Fields));
+            }
         }
 
         /// <summary>
@@ -103,13 +109,16 @@ namespace Shooting.Data
             {
                 try
                 {
-                    FileStream fs = new FileStream(FileName, FileMode.Open);
-                    fs.Seek(0, SeekOrigin.Begin);
-                    BinaryFormatter bf = new BinaryFormatter();
-                    bf.Binder = new MelretorDataBinder();
-                    MelretorData data = (MelretorData)bf.Deserialize(fs);
-                    fs.Close();
-                    return data;
+                    using (FileStream fs = new FileStream(FileName, FileMode.Open))
+                    {
+                        fs.Seek(0, SeekOrigin.Begin);
+                        BinaryFormatter bf = new BinaryFormatter();
+                        bf.Binder = new MelretorDataBinder();
+                        object[] values = (object[])bf.Deserialize(fs);
+                        MelretorData data = new GameObject("MelretorData").AddComponent<MelretorData>();
+                        System.Runtime.Serialization.FormatterServices.PopulateObjectMembers(data, Fields, values);
+                        return data;
+                    }
                 }
                 catch
                 {
@@ -117,8 +126,7 @@ namespace Shooting.Data
                 }
 
             }
-            // Creating a MonoBehaviour with new makes an object with no GameObject.
-            MelretorData NewData = new MelretorData();
+            MelretorData NewData = new GameObject("MelretorData").AddComponent<MelretorData>();
             NewData.Save();
             return NewData;
         }

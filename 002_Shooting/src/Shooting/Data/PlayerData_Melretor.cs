@@ -91,13 +91,14 @@ namespace Shooting.Data
             {
                 try
                 {
-                    FileStream fs = new FileStream(FileName, FileMode.Open);
-                    fs.Seek(0, SeekOrigin.Begin);
-                    BinaryFormatter bf = new BinaryFormatter();
-                    bf.Binder = new PlayerDataBinder();
-                    PlayerData_Melretor data = (PlayerData_Melretor)bf.Deserialize(fs);
-                    fs.Close();
-                    return data;
+                    using (FileStream fs = new FileStream(FileName, FileMode.Open))
+                    {
+                        fs.Seek(0, SeekOrigin.Begin);
+                        BinaryFormatter bf = new BinaryFormatter();
+                        bf.Binder = new PlayerDataBinder();
+                        PlayerData_Melretor data = (PlayerData_Melretor)bf.Deserialize(fs);
+                        return data;
+                    }
                 }
                 catch
                 {

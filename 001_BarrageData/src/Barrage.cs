@@ -34,11 +34,9 @@ namespace BarrageData
                 Barrage barrage;
                 XmlSerializer xs = new XmlSerializer(typeof(Barrage));
 
-                // FileShare.Read lets other readers open the file at the same time. If Deserialize
-                // throws, Close is skipped and the handle stays open until finalization.
-                Stream fs = new FileStream(FileName, FileMode.Open, FileAccess.Read, FileShare.Read);
-                barrage = (Barrage)xs.Deserialize(fs);
-                fs.Close();
+                // FileShare.Read lets other readers open the file at the same time.
+                using (Stream fs = new FileStream(FileName, FileMode.Open, FileAccess.Read, FileShare.Read))
+                    barrage = (Barrage)xs.Deserialize(fs);
                 return barrage;
             }
             catch
@@ -60,9 +58,8 @@ namespace BarrageData
 
                 // FileMode.Create truncates an existing file, so a failure partway through writing
                 // can leave a partial pattern file on disk.
-                Stream fs = new FileStream(FileName, FileMode.Create, FileAccess.Write, FileShare.Read);
-                xs.Serialize(fs, this);
-                fs.Close();
+                using (Stream fs = new FileStream(FileName, FileMode.Create, FileAccess.Write, FileShare.Read))
+                    xs.Serialize(fs, this);
             }
             catch
             {

@@ -9,8 +9,11 @@ namespace UnityEngine
     {
         public static int targetFrameRate { get; set; } = -1;
 
-        /// <summary>The working directory (the host runs in the game's folder).</summary>
-        public static string dataPath => Directory.GetCurrentDirectory();
+        /// <summary>
+        /// The game's data folder, as in the Editor: Assets under the project folder, which the
+        /// working directory stands for (the host runs in the game's folder); not the folder itself.
+        /// </summary>
+        public static string dataPath => Path.Combine(Directory.GetCurrentDirectory(), "Assets");
 
         /// <summary>Sets Engine.QuitRequested; the host stops running frames.</summary>
         public static void Quit()

@@ -11,7 +11,7 @@ namespace Shooting
         {
             // Same folder as the relative path passed to CaptureScreenshot below, so the existence
             // check and the write agree.
-            folderPath = Application.dataPath + "/ScreenShot/";
+            folderPath = "ScreenShot/";
             //创建文件夹
             if (!Directory.Exists(folderPath))
                 Directory.CreateDirectory(folderPath);

@@ -7,6 +7,7 @@ public class GetMemory
         // Pinning throws ArgumentException for objects holding non-blittable or reference content.
         GCHandle h = GCHandle.Alloc(o, GCHandleType.Pinned);
         IntPtr addr = h.AddrOfPinnedObject();
+        h.Free();
         return "0x" + addr.ToString("X");
     }
 }

@@ -188,10 +188,11 @@ namespace Shooting
                 }
             }
 
-            // Time catches up to TCount/Circle by at most one line per tick. With Circle 3600 it
-            // moves one line every 3600 ticks; scripts lower Circle to speed this up.
+            // Time catches up to TCount/Circle by at most one line per tick, and not past Count, so
+            // a key press on the same tick cannot skip the end. With Circle 3600 it moves one line
+            // every 3600 ticks; scripts lower Circle to speed this up.
             TCount++;
-            if (Time < TCount / Circle)
+            if (Time < TCount / Circle && Time < SData.ConversationList.Count)
             {
                 Time++;
             }

@@ -118,16 +118,15 @@ public class StoryBoxPro : MonoBehaviour
             if (Time < TextArray.Length)
             {
                 // Rich-text tags are added whole in one tick so half-written markup never shows.
-                // The character after the tag is added in the same tick.
+                // The tag's closing '>' (or, for a '<' never closed, the line's last character) is
+                // added in the same tick.
                 if (TextArray[Time] == '<')
                 {
-                    char ch;
-                    do
+                    while (Time < TextArray.Length - 1 && TextArray[Time] != '>')//特殊字符
                     {
                         DrawText += TextArray[Time].ToString();
                         Time++;
-                        ch = TextArray[Time];
-                    } while (ch != '>' && Time < TextArray.Length);//特殊字符
+                    }
                 }
                 DrawText += TextArray[Time].ToString();
                 Time++;

@@ -77,7 +77,11 @@ namespace Tests.Jobs
         [Fact]
         public void TheStageBringsFrenioWithItsDialogueAndThenItsFirstSpellCard()
         {
-            List<string> seen = Game.Play(() =>
+            // A line with a '<' that opens no tag is typed out whole.
+            string dir = Game.NewDir();
+            string story = Path.Combine(dir, "FrenioTest.sry");
+            File.WriteAllText(story, File.ReadAllText(story).Replace("Text=I always do.", "Text=<3 I always do."));
+            List<string> seen = Game.Play(dir, () =>
             {
                 Run run = new Run("MenuMain");
                 run.Until(() => Play.Selected() == "Start", 400);
@@ -108,7 +112,7 @@ namespace Tests.Jobs
             Assert.True(int.Parse(seen[0]) < 2, seen[0]);
             Assert.Equal("5193 BossFrenio01 False ", seen[1]);
             string[] dialogue = seen[2].Split('|');
-            foreach (string line in new[] { "Frenio", "So you found this place.", "Melretor", "Now!", "Here it comes!" })
+            foreach (string line in new[] { "Frenio", "So you found this place.", "Melretor", "<3 I always do.", "Now!", "Here it comes!" })
                 Assert.Contains(line, dialogue);
             Assert.Equal("True", seen[3]);
             Assert.Equal("True True 5", seen[4]);

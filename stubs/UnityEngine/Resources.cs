@@ -2,7 +2,8 @@
 // under "Resources/" in the working directory: images (PNG, JPG) as Texture2D or Sprite, WAV files
 // as AudioClip, text files as TextAsset; prefabs and other assets that have no file here
 // (GameObjects, Materials) are those the host registers with Register. Paths are relative to
-// Resources/, without extension; '\' and '/' both separate folders, and names match case-insensitively.
+// Resources/, without extension; as in Unity, only '/' separates folders (a path with '\' finds
+// nothing), and names match case-insensitively.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -120,7 +121,7 @@ namespace UnityEngine
 
         private static string Normalize(string path)
         {
-            return (path ?? string.Empty).Replace('\\', '/').Trim('/');
+            return (path ?? string.Empty).Trim('/');
         }
 
         // The folder under Resources/ named by a relative path, matching each part case-insensitively.

@@ -192,7 +192,7 @@ namespace Shooting
                 // Resources instead.
                 ado.clip = BGM_CatheList.Find(x => x.name == Name);
                 if (ado.clip == null)
-                    ado.clip = Resources.Load<AudioClip>(@"BGM\" + Name);
+                    ado.clip = Resources.Load<AudioClip>("BGM/" + Name);
                 Play();
                 return;
             }
@@ -204,7 +204,7 @@ namespace Shooting
             if (BGM_Presets.ContainsKey(Name))
             {
                 // A failed load adds null to the cache.
-                BGM_CatheList.Add(Resources.Load<AudioClip>(@"BGM\" + Name));
+                BGM_CatheList.Add(Resources.Load<AudioClip>("BGM/" + Name));
             }
         }
         public void ClearCathe()

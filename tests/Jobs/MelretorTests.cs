@@ -82,6 +82,11 @@ namespace Tests.Jobs
                 run.Press(KeyCode.Z);
                 run.Until(() => SceneManager.GetActiveScene().name == "MelretorStage01" && GlobalDataPackage.PresentStageData.TimeMain > 10, 300);
                 s.Add(GlobalDataPackage.PresentStageData.AI.Prognosis.ToString());
+                // At the last level (29) the Exp items picked up add to its exp, with no level more.
+                MyPlane_Melretor last = (MyPlane_Melretor)GlobalDataPackage.PresentStageData.MyPlane;
+                last.Level = 29;
+                last.Exp = 29999;
+                s.Add(run.Until(() => last.Exp > 29999, 1500) + " " + last.Level);
                 s.Add(string.Join(" ", Engine.Exceptions.Select(e => e.GetType().Name)));
                 return s;
             });
@@ -90,7 +95,7 @@ namespace Tests.Jobs
             Assert.Contains(stage, t => System.Text.RegularExpressions.Regex.IsMatch(t, @"^Melretor\d+ \("));
             Assert.Contains(stage, t => t.StartsWith("ENLine"));
             Assert.Contains(stage, t => t.StartsWith("ExpLine"));
-            Assert.Equal(new[] { "Story03", "True True False", "MelretorStageSelectA", "False", "True", "On 1 1", "Locked 1", "False Stage1-1", "MelretorStage01", "True", "" }, seen.Skip(9));
+            Assert.Equal(new[] { "Story03", "True True False", "MelretorStageSelectA", "False", "True", "On 1 1", "Locked 1", "False Stage1-1", "MelretorStage01", "True", "True 29", "" }, seen.Skip(9));
         }
 
         [Fact]

@@ -21,8 +21,9 @@ namespace Shooting.Planes.MyPlane
             set
             {
                 // Only one level is gained per assignment; a gain bigger than two thresholds
-                // leaves the surplus in exp. Reaching exactly the threshold does not level up.
-                if(value > ExpNextLevel)
+                // leaves the surplus in exp. Reaching exactly the threshold does not level up, and
+                // the last level (29) keeps its exp.
+                if(value > ExpNextLevel && Level < expNextLevel.Length - 1)
                 {
                     // Example at level 0: setting 1500 gives exp 500, level 1, one skill point.
                     exp = value - ExpNextLevel;
@@ -37,7 +38,7 @@ namespace Shooting.Planes.MyPlane
             }
         }
         /// <summary>
-        /// 30 entries, so valid levels are 0 to 29; indexing at level 30 throws.
+        /// 30 entries, so valid levels are 0 to 29; Exp levels up no further than 29.
         /// </summary>
         private readonly int[] expNextLevel = new int[]{1000,2000,3000,4000,5000,6000,7000,8000,9000,10000,
             11000,12000,13000,14000,15000,16000,17000,18000,19000,20000,

@@ -44,6 +44,10 @@ namespace Shooting
             if (GlobalDataPackage.OnPause)
                 return;
 
+            // The speed is reset every tick so the SlowMode halving below does not build up across
+            // ticks.
+            Time.timeScale = 1;
+
             // On replay, minus plays at quarter speed and plus at six times speed, with BGM pitch
             // matched.
             if (StageData.OnReplay)

@@ -26,14 +26,14 @@ namespace Tests.Jobs
             Stopwatch clock = Stopwatch.StartNew();
             Run run = new Run(type == "RunningData" ? "TouhouStage" : "MenuMainTouhou", null, KeyPlan.Parse(new[] { "1-300 UpArrow", "30 @980,520 Mouse0" }), type);
             GameObject g = GameObject.Find(type);
-            run.Frames(type == "test" ? 250 : type.Contains("PS_") || type == "ForceRenderRate" ? 31 : 61);
+            run.Frames(type == "test" ? 400 : type.Contains("PS_") || type == "ForceRenderRate" ? 31 : 61);
             Console.SetOut(console);
             string[] lines = log.ToString().Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
             string shown;
             switch (type)
             {
                 case "test":
-                    shown = string.Join(",", lines);
+                    shown = string.Join(",", lines) + " " + UnityEngine.Object.FindObjectsOfType<Shooting.test>().Length;
                     break;
                 case "test2":
                 case "ButtonTest":
@@ -96,7 +96,8 @@ namespace Tests.Jobs
                 "FPS_Controller", "LPS_Controller", "ForceRenderRate", "UIwatcher", "EventTriggerHandler", "DelayCurve", "RunningData", "Menu"
             }.ToDictionary(t => t, Shows));
             // The clone's data is its own: the original still shows 10 and 5 after the clone's change.
-            Assert.Equal("name:10,name:5,name0:13,name0:15,name:10,name:5", seen["test"]);
+            // The clone makes no clone of its own.
+            Assert.Equal("name:10,name:5,name0:13,name0:15,name:10,name:5 2", seen["test"]);
             Assert.Equal("Start,FixedUpdate,Update,FixedUpdate", seen["TestSequential"]);
             Assert.Equal("弹量：420 427", seen["Emit"]);
             Assert.Equal("(1.0, 1.0, 0.0)\n(0.0, 0.0, 0.0)\n0.7853982", seen["TestVectorAngle"]);

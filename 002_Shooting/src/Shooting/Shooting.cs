@@ -48,9 +48,9 @@ namespace Shooting
                 enemy.AAA.A = 13;
                 enemy.AAA.BBB.B = 15;
                 enemy.Name = Name + index++;
-                // Setting time to 2 keeps the clone from rebuilding its data on frame 1 and from
+                // Setting time past 180 keeps the clone from rebuilding its data on frame 1 and from
                 // cloning itself again at frame 180.
-                enemy.time = 2;
+                enemy.time = 3 * 60 + 2;
             }
             // Prints at frames 60, 240, 420 and so on.
             if (time % 180 == 60)

@@ -53,6 +53,7 @@ namespace Tests.Jobs
                 s.Add(Data.MyPlane.GamePosition.x.ToString());
                 s.Add(Data.MyPlane.Score + " " + Row(-180));
                 s.Add(Data.MyPlane.Power + " " + Row(-80));
+                s.Add(string.Join(",", Object.FindObjectsOfType<MyBulletGuide>().Select(b => b.Damage).Distinct()));
                 return s;
             });
             string[] panel = seen[0].Split(' ');
@@ -66,6 +67,8 @@ namespace Tests.Jobs
             string[] power = seen[4].Split(' ');
             Assert.True(int.Parse(power[0]) > 100, seen[4]);
             Assert.Equal(power[0].PadLeft(3, '0'), power[1]);
+            // The options' guided shots hit for 4.
+            Assert.Equal("4", seen[5]);
         }
 
         /// <summary>

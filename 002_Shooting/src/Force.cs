@@ -12,9 +12,9 @@ public class Force : MonoBehaviour
     void Start()
     {
         piece = GetComponent<Rigidbody>();
-        // Blast from behind, offset randomly within ±0.75 in x and y, radius 2 with 0.5 upward
-        // lift.
-        piece.AddExplosionForce(force, Vector3.back + new Vector3(Random.value - 0.5f, Random.value - 0.5f, 0) * 1.5f, 2, 0.5f);
+        // Blast from behind the piece, offset randomly within ±0.75 in x and y, radius 2 with 0.5
+        // upward lift.
+        piece.AddExplosionForce(force, transform.position + Vector3.back + new Vector3(Random.value - 0.5f, Random.value - 0.5f, 0) * 1.5f, 2, 0.5f);
         float x = Random.value * Mathf.PI * 2;
         Axis = new Vector3(Mathf.Cos(x), Mathf.Sin(x), 0);
     }

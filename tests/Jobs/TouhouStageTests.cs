@@ -120,7 +120,8 @@ namespace Tests.Jobs
         /// <summary>
         /// From just before the final boss (TestStartTime): its dialogue, which Skip runs; the first
         /// non-spell part, which the shots wear down; the spell card with its title, clock and HP bar,
-        /// captured for its bonus; the next card, failed by a bomb, gives none.
+        /// captured for its bonus; the next card, failed by a bomb, gives none. Each card's background
+        /// shatters into pieces that its blast pushes.
         /// </summary>
         [Fact]
         public void TheFinalBossTalksThenItsSpellCardsGiveTheCaptureBonusOnlyWithoutMissOrBomb()
@@ -149,6 +150,7 @@ namespace Tests.Jobs
                 boss.HealthPoint = 0;
                 run.Frames(3);
                 s.Add(boss.Life + " " + boss.OnSpell + " " + Count("SpellCardBonus") + " " + (Data.MyPlane.Score - score > 10000000));
+                s.Add(Object.FindObjectsOfType<Force>().Length + " " + Object.FindObjectsOfType<Force>().Count(f => f.piece.velocity == Vector3.zero));
                 boss.HealthPoint = boss.SpellcardHP - 1;
                 run.Frames(230);
                 run.Press(KeyCode.X, 130);
@@ -156,7 +158,7 @@ namespace Tests.Jobs
                 score = Data.MyPlane.Score;
                 boss.HealthPoint = 0;
                 run.Frames(3);
-                s.Add(boss.Life + " " + Count("SpellCardBonus") + " " + (Data.MyPlane.Score - score < 10000000));
+                s.Add(boss.Life + " " + Count("SpellCardBonus") + " " + (Data.MyPlane.Score - score < 10000000) + " " + Object.FindObjectsOfType<Force>().Count(f => f.piece.velocity == Vector3.zero));
                 return s;
             });
             Assert.Contains("This wind smells of cats.", seen[0].Split('|'));
@@ -168,8 +170,9 @@ namespace Tests.Jobs
             Assert.True(float.Parse(hp[2]) < 0.1f, seen[2]);
             Assert.Matches(@"^True \d+<size=-1.5>.\d\d 110$", seen[3]);
             Assert.Equal("8 False 1 True", seen[4]);
-            Assert.Equal("1", seen[5]);
-            Assert.Equal("7 0 True", seen[6]);
+            Assert.Equal("4 0", seen[5]);
+            Assert.Equal("1", seen[6]);
+            Assert.Equal("7 0 True 0", seen[7]);
         }
 
         /// <summary> Pause: the play stops; Continue goes on, Retry starts the stage anew with one plane, Return to Title leaves it and its plane. </summary>

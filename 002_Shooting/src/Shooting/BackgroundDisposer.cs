@@ -9,20 +9,22 @@ namespace Shooting
     {
         void FixedUpdate()
         {
-            // Swaps in the fragment effect and removes itself once the boss stops casting a spell,
-            // dies or is gone.
+            // Swaps in the fragment effect and removes itself (disabled at once, as Destroy waits for
+            // the frame's end) once the boss stops casting a spell, dies or is gone.
             if (GlobalDataPackage.PresentStageData.Boss != null)
             {
                 if (!GlobalDataPackage.PresentStageData.Boss.OnSpell || GlobalDataPackage.PresentStageData.Boss.Life == 0)
                 {
                     Instantiate(ObjectManager.Instance.Fragture);
                     Destroy(gameObject);
+                    enabled = false;
                 }
             }
             else
             {
                 Instantiate(ObjectManager.Instance.Fragture);
                 Destroy(gameObject);
+                enabled = false;
             }
         }
     }

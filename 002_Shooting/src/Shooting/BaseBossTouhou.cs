@@ -204,13 +204,13 @@ namespace Shooting
                     IndexY = 1;
                     if (Vx < -1)
                     {
-                        if (IndexX < 4)
+                        if (IndexX < 3)
                         {
                             IndexX += 0.125f;
                         }
                         else
                         {
-                            // After the run-up reaches frame 4, frames 2 and 3 alternate every 8
+                            // After the run-up reaches frame 3, frames 2 and 3 alternate every 8
                             // ticks.
                             IndexX = 2 + Time % 16 / 8;
                         }
@@ -233,7 +233,7 @@ namespace Shooting
                     IndexY = 1;
                     if (Vx > 1)
                     {
-                        if (IndexX < 4)
+                        if (IndexX < 3)
                         {
                             IndexX += 0.125f;
                         }

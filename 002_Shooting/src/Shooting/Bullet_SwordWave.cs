@@ -29,7 +29,8 @@ namespace Shooting
             base.ShowRegion();
             float r1 = 15f * Scale;
             Vector2 Center = new Vector2(GamePosition.x - r1 * Mathf.Cos(Direction), GamePosition.y - r1 * Mathf.Sin(Direction));
-            MySprite.Instance.Draw2D("Region", transform.position, Color.white, (2 * (Region + 10) / MySprite.Instance.DicRegionInfos["Region"].sprite.rect.width * ScaleWidth), (2 * (Region + 10) / MySprite.Instance.DicRegionInfos["Region"].sprite.rect.height * ScaleLength), false, 0);
+            // The circle HitCheck excludes: radius (Region+10)*Scale around Center.
+            MySprite.Instance.Draw2D("Region", new Vector3(Center.x / 100, -Center.y / 100, transform.position.z), Color.white, (2 * (Region + 10) / MySprite.Instance.DicRegionInfos["Region"].sprite.rect.width * Scale), (2 * (Region + 10) / MySprite.Instance.DicRegionInfos["Region"].sprite.rect.height * Scale), false, 0);
         }
     }
 }

@@ -18,7 +18,7 @@ namespace Shooting
             Application.targetFrameRate = 600;
             transform.localScale = Vector3.one * originScale;
             spriteRender = GetComponent<SpriteRenderer>();
-            spriteRender.color = Color.black;
+            spriteRender.color = Color.clear;
             async = SceneManager.LoadSceneAsync(NextScene);
             async.allowSceneActivation = false;
             Screen.sleepTimeout = SleepTimeout.NeverSleep;

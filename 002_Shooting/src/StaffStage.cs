@@ -17,7 +17,8 @@ public class StaffStage : MonoBehaviour
         // After the end is shown, input is ignored and the time scale stays as it was.
         if (Ended) return;
         
-        if (Input.GetButtonDown("Pause"))
+        // Held, not pressed this frame: a frame need not have a physics step.
+        if (Input.GetButton("Pause"))
         {
             SetEnd();
             return;

@@ -14,10 +14,16 @@ namespace Shooting.Planes.MyPlane
         public BaseObject Target = null;
         bool targetFlag = false;
 
+        // The default damage: ParaInit runs in Awake, so a Damage the shooter sets before MyStart stands.
+        public override void ParaInit()
+        {
+            base.ParaInit();
+            Damage = 3;
+        }
+
         public override void Init()
         {
             base.Init();
-            Damage = 3;
             Region = 15;
             LifeTime = 100;
 

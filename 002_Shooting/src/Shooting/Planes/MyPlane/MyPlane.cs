@@ -210,14 +210,13 @@ namespace Shooting.Planes.MyPlane
             myBulletGuide.Direction = ShootDirection;
             myBulletGuide.Velocity = 8;
             myBulletGuide.Angle = Mathf.PI / 2;
+            myBulletGuide.Damage = 4;
             myBulletGuide.Transparent = 150;
             myBulletGuide.ColorValue = new MyColor(255, 200, 200);
             myBulletGuide.AngleWithDirection = true;
             myBulletGuide.ColorType = BulletColorType.Red;
             myBulletGuide.HiRes = true;
             myBulletGuide.MyStart();
-            // Set after MyStart, whose Init gives a guided bullet 3.
-            myBulletGuide.Damage = 4;
         }
     }
 }

@@ -120,23 +120,6 @@ namespace Shooting.Data
             }
         }
 
-        /// <summary>
-        /// Only the types Save writes may be deserialized; any other type throws, as a damaged file does.
-        /// </summary>
-        private sealed class ScoreBinder : System.Runtime.Serialization.SerializationBinder
-        {
-            public override Type BindToType(string assemblyName, string typeName)
-            {
-                Type type = Type.GetType(typeName + ", " + assemblyName);
-                if (type == typeof(PlayerData) || type == typeof(List<ScoreHistory>) || type == typeof(List<ClearHistory>)
-                    || type == typeof(List<SpellCardHistory>) || type == typeof(List<StageHistory>) || type == typeof(ScoreHistory)
-                    || type == typeof(ClearHistory) || type == typeof(SpellCardHistory) || type == typeof(StageHistory)
-                    || type == typeof(DifficultLevel))
-                    return type;
-                throw new System.Runtime.Serialization.SerializationException("Unexpected type in save file: " + typeName);
-            }
-        }
-
         public void Save()
         {
             FileStream fileStream = new FileStream(FileName, FileMode.Create);
@@ -154,7 +137,7 @@ namespace Shooting.Data
                     {
                         fileStream.Seek(0L, SeekOrigin.Begin);
                         BinaryFormatter binaryFormatter = new BinaryFormatter();
-                        binaryFormatter.Binder = new ScoreBinder();
+                        binaryFormatter.Binder = new PlayerData_Touhou.ScoreBinder();
                         PlayerData result = (PlayerData)binaryFormatter.Deserialize(fileStream);
                         return result;
                     }

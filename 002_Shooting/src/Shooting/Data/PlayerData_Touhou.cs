@@ -108,14 +108,15 @@ namespace Shooting.Data
         }
 
         /// <summary>
-        /// Only the types Save writes may be deserialized; any other type throws, as a damaged file does.
+        /// Only the types Save writes to Score.dat (here and in PlayerData) may be deserialized; any
+        /// other type throws, as a damaged file does.
         /// </summary>
-        private sealed class ScoreBinder : System.Runtime.Serialization.SerializationBinder
+        internal sealed class ScoreBinder : System.Runtime.Serialization.SerializationBinder
         {
             public override Type BindToType(string assemblyName, string typeName)
             {
                 Type type = Type.GetType(typeName + ", " + assemblyName);
-                if (type == typeof(PlayerData_Touhou) || type == typeof(List<ScoreHistory>) || type == typeof(List<ClearHistory>)
+                if (type == typeof(PlayerData_Touhou) || type == typeof(PlayerData) || type == typeof(List<ScoreHistory>) || type == typeof(List<ClearHistory>)
                     || type == typeof(List<SpellCardHistory>) || type == typeof(List<StageHistory>) || type == typeof(ScoreHistory)
                     || type == typeof(ClearHistory) || type == typeof(SpellCardHistory) || type == typeof(StageHistory)
                     || type == typeof(DifficultLevel) || type == typeof(MyPlaneFullName))

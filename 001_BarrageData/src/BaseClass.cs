@@ -209,9 +209,9 @@ namespace BarrageData
         /// </summary>
         public virtual object Clone()
         {
-            // MemberwiseClone keeps the runtime type, so the cast to BaseClass always succeeds,
-            // and a subclass instance stays a subclass instance.
-            return this.MemberwiseClone() as BaseClass;
+            // MemberwiseClone keeps the runtime type, so a subclass instance stays a subclass
+            // instance.
+            return this.MemberwiseClone();
         }
     }
 }

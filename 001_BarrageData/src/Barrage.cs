@@ -31,13 +31,11 @@ namespace BarrageData
             // turns into a null result, so callers must check for null.
             try
             {
-                Barrage barrage;
                 XmlSerializer xs = new XmlSerializer(typeof(Barrage));
 
                 // FileShare.Read lets other readers open the file at the same time.
                 using (Stream fs = new FileStream(FileName, FileMode.Open, FileAccess.Read, FileShare.Read))
-                    barrage = (Barrage)xs.Deserialize(fs);
-                return barrage;
+                    return (Barrage)xs.Deserialize(fs);
             }
             catch
             {
@@ -95,11 +93,9 @@ namespace BarrageData
             // last byte written.
             stream.Seek(0, SeekOrigin.Begin);
 
-            Barrage barrage;
             XmlSerializer xs = new XmlSerializer(typeof(Barrage));
 
-            barrage = (Barrage)xs.Deserialize(stream);
-            return barrage;
+            return (Barrage)xs.Deserialize(stream);
         }
 
         /// <summary>

@@ -21,8 +21,7 @@ namespace BarrageData
         {
             // A shallow copy is enough here because tag, Loop and LoopCircle are a string and
             // value types.
-            BaseEventGroup copy = (BaseEventGroup)this.MemberwiseClone();
-            return copy;
+            return this.MemberwiseClone();
         }
     }
 }

@@ -758,7 +758,7 @@ namespace BarrageData
                 e.BulletEventGroupList.Add((EventGroup_Bullet)item.Clone());
             // EmitTimeList is copied into a new list so that editing the clone's extra emit times
             // never changes the source; the ints themselves are values, so this copy is complete.
-            e.EmitTimeList = EmitTimeList.ToArray().ToList(); 
+            e.EmitTimeList = EmitTimeList.ToList();
             return e;
         }
     }

@@ -12,8 +12,7 @@ namespace BarrageData
             object[] objs = field.GetCustomAttributes(typeof(DescriptionAttribute), false);
             // A member without a Description attribute is shown by its own name.
             if (objs == null || objs.Length == 0) return value;
-            DescriptionAttribute descriptionAttribute = (DescriptionAttribute)objs[0];
-            return descriptionAttribute.Description;
+            return ((DescriptionAttribute)objs[0]).Description;
         }
     }
 }

@@ -127,8 +127,7 @@ namespace BarrageData
         public object Clone()
         {
             // A shallow copy is enough because every field is a value type, an enum or a string.
-            object copy = this.MemberwiseClone();
-            return copy;
+            return this.MemberwiseClone();
         }
     }
 }

@@ -180,8 +180,8 @@ namespace Shooting.Menu
                     string text = SCH.Index.ToString().PadRight(3);
                     // Captures over attempts, zero-padded to three digits, right-aligned to 51
                     // characters: 3 and 12 give "003/012".
-                    string text2 = (SCH.Recorded.ToString().PadLeft(3,'0') + "/" + SCH.History.ToString().PadLeft(3, '0')).PadLeft(51);
-                    Item.text = text + text2;
+                    string captures = (SCH.Recorded.ToString().PadLeft(3,'0') + "/" + SCH.History.ToString().PadLeft(3, '0')).PadLeft(51);
+                    Item.text = text + captures;
                     RectTransform parent = item1Arr[i].GetComponent<RectTransform>();
                     parent.localPosition = new Vector3(0, StartPosY, 0);
                     MoveToPoint m1 = item1Arr[i].GetComponent<MoveToPoint>();

@@ -144,10 +144,10 @@ namespace Shooting.Menu
                     // page.
                     string text = (i + 1 + StartIndex).ToString().PadRight(3);
                     Item.text = text + Slist[i + StartIndex].Data2DrawString();
-                    RectTransform parent = item1Arr[i].GetComponent<RectTransform>();
+                    RectTransform rect = item1Arr[i].GetComponent<RectTransform>();
                     // Each row restarts at y 700 so MoveToPoint slides it in to its slot 60 units
                     // below the previous one.
-                    parent.localPosition = new Vector3(0, 700, 0);
+                    rect.localPosition = new Vector3(0, 700, 0);
                     MoveToPoint m1 = item1Arr[i].GetComponent<MoveToPoint>();
                     m1.DestPoint = new Vector2(0, StartPosY - StartPosDiv * i);
                     Item.color = Color.white;
@@ -182,8 +182,8 @@ namespace Shooting.Menu
                     // characters: 3 and 12 give "003/012".
                     string captures = (SCH.Recorded.ToString().PadLeft(3,'0') + "/" + SCH.History.ToString().PadLeft(3, '0')).PadLeft(51);
                     Item.text = text + captures;
-                    RectTransform parent = item1Arr[i].GetComponent<RectTransform>();
-                    parent.localPosition = new Vector3(0, StartPosY, 0);
+                    RectTransform rect = item1Arr[i].GetComponent<RectTransform>();
+                    rect.localPosition = new Vector3(0, StartPosY, 0);
                     MoveToPoint m1 = item1Arr[i].GetComponent<MoveToPoint>();
                     m1.DestPoint = new Vector2(0, StartPosY - StartPosDiv * i);
 
@@ -191,10 +191,10 @@ namespace Shooting.Menu
                     TextMeshProUGUI Item2 = item2Arr[i].GetComponent<TextMeshProUGUI>();
                     // Throws if a record's Name has no key in SCNameMapCN.
                     Item2.text = PlayerData_Touhou.SCNameMapCN[SCH.Name];
-                    RectTransform parent2 = item2Arr[i].GetComponent<RectTransform>();
+                    RectTransform rect2 = item2Arr[i].GetComponent<RectTransform>();
                     // The name line sits 14 units below its row and 60 to the left, and it slides
                     // along with its row.
-                    parent2.localPosition = new Vector3(-60, StartPosY + StartPosX, 0);
+                    rect2.localPosition = new Vector3(-60, StartPosY + StartPosX, 0);
                     MoveToPoint m2 = item2Arr[i].GetComponent<MoveToPoint>();
                     m2.DestPoint = new Vector2(-60, StartPosY + StartPosX - StartPosDiv * i);
 

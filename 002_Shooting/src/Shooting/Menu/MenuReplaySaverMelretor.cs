@@ -47,9 +47,9 @@ namespace Shooting.Menu
                     SaveName.GetComponent<MenuReplayName>().ParentButton = button;
                     DisableMenuItems();
                     gameObject.SetActive(false);
-                    Transform TextString = SaveName.GetComponent<MenuReplayName>().TextString.transform;
+                    Transform textTransform = SaveName.GetComponent<MenuReplayName>().TextString.transform;
                     // Lines the name entry up with the row that was picked.
-                    TextString.position = new Vector3(TextString.position.x, button.transform.position.y);
+                    textTransform.position = new Vector3(textTransform.position.x, button.transform.position.y);
                 };
                 MenuItemObjList.Add(button);
             }

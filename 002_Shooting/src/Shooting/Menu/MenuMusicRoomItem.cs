@@ -18,8 +18,7 @@ namespace Shooting.Menu
 
     public void SetTexture(string TextrueName)
     {
-      Sprite ItemSprite = SpriteManager.Instance.GetSprite(TextrueName);
-      (ItemImg).sprite = ItemSprite;
+      ItemImg.sprite = SpriteManager.Instance.GetSprite(TextrueName);
       ItemImg.SetNativeSize();
     }
 

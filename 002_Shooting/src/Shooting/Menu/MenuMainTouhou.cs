@@ -75,8 +75,8 @@ namespace Shooting.Menu
         {
             DisableMenuItems();
 
-            GameObject bgm = GameObject.Find("BackgroundMain");
-            bgm.GetComponent<Animator>().SetTrigger("Start");
+            GameObject background = GameObject.Find("BackgroundMain");
+            background.GetComponent<Animator>().SetTrigger("Start");
             // The stage loads in the background but is not activated, so the 160-frame wait leaves
             // time for the background animation, interface fade and music fade before the switch.
             AsyncOperation asyncOperation = SceneManager.LoadSceneAsync("TouhouStage");

@@ -22,7 +22,7 @@ namespace Shooting
             // Width swings between 0.4 and 1.0 over 20 frames. The random TimeOffset keeps
             // butterflies out of step.
             ScaleWidth = 0.7f + 0.3f * Mathf.Sin((Time + TimeOffset) / 20f * 2 * Mathf.PI);
-            ColorType = (byte)3;
+            ColorType = 3;
         }
     }
 }

@@ -80,12 +80,12 @@ namespace Shooting
 
         private void FixedUpdate()
         {
-            Vector2 vector = transform.localPosition;
-            if (Mathf.Abs(vector.x - DestX) > 0.01f)
+            Vector2 pos = transform.localPosition;
+            if (Mathf.Abs(pos.x - DestX) > 0.01f)
             {
                 // Each fixed step covers 30% of the remaining distance, so with a distance of 100
                 // the steps are 30, then 21; it stops within 0.01.
-                transform.localPosition = new Vector3(Mathf.Lerp(vector.x, DestX, 0.3f), vector.y);
+                transform.localPosition = new Vector3(Mathf.Lerp(pos.x, DestX, 0.3f), pos.y);
             }
             // Fade-in runs only while the portrait is active; fade-out runs in either state. Alpha
             // is clamped to the range 0 to 1.

@@ -51,8 +51,7 @@ namespace Shooting
             string[] FileArray = Directory.GetFiles(Path, "*.brg");
             foreach (var key in FileArray)
             {
-                BarrageData.Barrage b = BarrageData.Barrage.Load(key);
-                BarrageCathe.Add(key, b);
+                BarrageCathe.Add(key, BarrageData.Barrage.Load(key));
             }
             string[] DirArray = Directory.GetDirectories(Path);
             foreach (var key in DirArray)

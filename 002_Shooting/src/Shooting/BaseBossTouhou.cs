@@ -465,11 +465,9 @@ namespace Shooting
 		/// </summary>
 		public override void GiveItems()
 		{
-			Vector2 Pos;
 			for (int i = 0; i < 30; i++)
 			{
-				Pos = new Vector2(GamePosition.x + Ran.Next(-59f, 60f), GamePosition.y + Ran.Next(-59f, 60f));
-				ObjectManager.Instance.Generate_Item(Pos, ItemType.Gold);
+				ObjectManager.Instance.Generate_Item(new Vector2(GamePosition.x + Ran.Next(-59f, 60f), GamePosition.y + Ran.Next(-59f, 60f)), ItemType.Gold);
 			}
 		}
 

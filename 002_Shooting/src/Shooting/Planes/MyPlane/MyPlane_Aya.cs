@@ -7,7 +7,7 @@ namespace Shooting.Planes.MyPlane
     /// Player ship with two main shots plus up to four option pods. PowerLevel sets how many pods
     /// there are, and the focus (Shift) key sets their layout.
     /// </summary>
-    public class MyPlane_Aya : BasePlaneWeapon.BaseMyPlane
+    public class MyPlane_Aya : BaseMyPlane
     {
         public override void Init()
         {

@@ -1,7 +1,7 @@
 using Shooting.Planes.Effect;
 namespace Shooting.Planes.MyPlane
 {
-    public class SubPlane_AyaB : BasePlaneWeapon.BaseSubPlane
+    public class SubPlane_AyaB : BaseSubPlane
     {
         /// <summary>
         /// Shift is read at firing time. Focused shots fly straight at 12; unfocused ones home at 8

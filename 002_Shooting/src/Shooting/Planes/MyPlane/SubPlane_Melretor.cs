@@ -2,7 +2,7 @@ using Shooting.Planes.Effect;
 
 namespace Shooting.Planes.MyPlane
 {
-    public class SubPlane_Melretor : BasePlaneWeapon.BaseSubPlane
+    public class SubPlane_Melretor : BaseSubPlane
     {
         /// <summary>
         /// Every shot homes, whatever the focus state.

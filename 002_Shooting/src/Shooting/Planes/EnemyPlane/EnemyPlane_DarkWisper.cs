@@ -43,7 +43,7 @@ namespace Shooting.Planes.EnemyPlane
         public override void TextureCtrl()
         {
             AngleWithDirection = false;
-            Angle = (float)(Mathf.PI / 2);
+            Angle = Mathf.PI / 2;
             // Signed row index: 0 idle, 1 moving right, -1 moving left. A change after this update
             // restarts the animation at frame 0.
             int CIndex = Mirrored ? IndexY : -IndexY;

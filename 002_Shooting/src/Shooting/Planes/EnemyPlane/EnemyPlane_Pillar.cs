@@ -41,7 +41,7 @@ namespace Shooting.Planes.EnemyPlane
         {
             // The sprite's long axis is upright, so a quarter turn is subtracted from the facing
             // angle.
-            float BAngle = AngleWithDirection ? Direction + Angle - (float)(Mathf.PI / 2) : Angle - (float)(Mathf.PI / 2);
+            float BAngle = AngleWithDirection ? Direction + Angle - Mathf.PI / 2 : Angle - Mathf.PI / 2;
             float tX, tY, r, alpha;
             tX = -GamePosition.x + Target.GamePosition.x;
             tY = -GamePosition.y + Target.GamePosition.y;
@@ -120,7 +120,7 @@ namespace Shooting.Planes.EnemyPlane
         /// </summary>
         public override void ShowRegion()
         {
-            float BAngle = AngleWithDirection ? Direction + Angle - (float)(Mathf.PI / 2) : Angle - (float)(Mathf.PI / 2);
+            float BAngle = AngleWithDirection ? Direction + Angle - Mathf.PI / 2 : Angle - Mathf.PI / 2;
             MySprite.Instance.Draw2D("white", transform.position, Color.red, 2 * Region / MySprite.Instance.DicRegionInfos["white"].sprite.rect.width * ScaleWidth * RenderScale
                 , TxtureObject.bounds.size.y / MySprite.Instance.DicRegionInfos["white"].sprite.rect.height * ScaleLength * 0.9f * RenderScale, Mirrored, BAngle);
         }//突出显示碰撞体积

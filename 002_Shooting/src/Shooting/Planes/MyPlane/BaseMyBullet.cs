@@ -81,7 +81,7 @@ namespace Shooting.Planes.MyPlane
         {
             // The region sprite is drawn a quarter turn back from the bullet's facing.
             float angle = AngleWithDirection ? (Direction + Angle - 90 * Mathf.Deg2Rad) : (Angle - 90 * Mathf.Deg2Rad);
-            MySprite.Instance.Draw2D("Region", transform.position, new Color(System.Drawing.Color.AliceBlue.R, System.Drawing.Color.AliceBlue.G, System.Drawing.Color.AliceBlue.B), (float)(2 * Region) / MySprite.Instance.DicRegionInfos["Region"].sprite.rect.width * ScaleWidth, (float)(2 * Region) / MySprite.Instance.DicRegionInfos["Region"].sprite.rect.height * ScaleLength, Mirrored, angle);
+            MySprite.Instance.Draw2D("Region", transform.position, new Color(System.Drawing.Color.AliceBlue.R, System.Drawing.Color.AliceBlue.G, System.Drawing.Color.AliceBlue.B), 2 * Region / MySprite.Instance.DicRegionInfos["Region"].sprite.rect.width * ScaleWidth, 2 * Region / MySprite.Instance.DicRegionInfos["Region"].sprite.rect.height * ScaleLength, Mirrored, angle);
         }
 
         public override void Dispose(int Index = -1)

@@ -119,7 +119,7 @@ namespace Shooting.Planes.MyPlane
                 transform.position,
                 Color.blue, 2 * Region / MySprite.Instance.DicRegionInfos["Region"].sprite.rect.width * ScaleWidth,
                 TxtureObject.rect.height / MySprite.Instance.DicRegionInfos["Region"].sprite.rect.height * 0.9f * ScaleLength,
-                Mirrored, Direction - 1.5707964f + Angle);
+                Mirrored, Direction - pi_2 + Angle);
             GamePosition = backPos1;
         }
 

@@ -59,7 +59,6 @@ namespace Shooting.Planes.EnemyPlane
         }
         public override void GiveEndEffect()
         {
-            Color col = Color.white;
             // A large pillar breaks into three end effects and four smaller pillars. With height
             // 200, spart is 50: effects at -50, 0 and 50 and pieces at -75, -25, 25 and 75 along
             // Direction.

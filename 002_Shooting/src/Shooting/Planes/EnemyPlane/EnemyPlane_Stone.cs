@@ -111,8 +111,7 @@ namespace Shooting.Planes.EnemyPlane
         /// </summary>
         public override void GiveEndEffect()
         {
-            EndEnemy TempEndEnemy;
-            TempEndEnemy = new EndEnemy(GamePosition, EnemyColorType.White);
+            new EndEnemy(GamePosition, EnemyColorType.White);
 
             switch (SizeType)
             {

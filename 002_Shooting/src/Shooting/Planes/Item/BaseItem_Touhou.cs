@@ -176,8 +176,7 @@ namespace Shooting.Planes.Item
                     Temp /= 10;
                     Temp *= 10;
 
-                    ItemScore TempItemScore;
-                    TempItemScore = ObjectManager.Instance.GenerateItemScore(GamePosition, Temp);
+                    ObjectManager.Instance.GenerateItemScore(GamePosition, Temp);
 
                     MyPlane.Score += Temp;
                 }

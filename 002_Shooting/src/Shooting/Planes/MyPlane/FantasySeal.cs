@@ -9,7 +9,7 @@ namespace Shooting.Planes.MyPlane
 	public class FantasySeal : BaseSpell
 	{
 		/// <summary>
-		/// ¶ÁÈ¡»òÉèÖÃ×Ö¶¯ÉúÔªËØµÄGameObject¡£
+		/// 读取或设置字动生元素的GameObject。
 		/// </summary>
 		public GameObject OriginalFantasyBall;
 
@@ -29,7 +29,7 @@ namespace Shooting.Planes.MyPlane
 			GamePosition = MyPlane.GamePosition;
 			SetUnityProperty();
 
-			//ÔÚ4¸ö²»Í¬µÄÎ»ÖÃÉú³É2 x 4ÇòÌå
+			//在4个不同的位置生成2 x 4球体
 			for (int i = 0; i < 8; i++)
 			{
 				FantasyBall ball = Instantiate(OriginalFantasyBall).GetComponent<FantasyBall>();
@@ -44,7 +44,7 @@ namespace Shooting.Planes.MyPlane
 				dir += PI2 / 8.0f;
 			}
 
-			//×ÊÔ´»ù±¾Ö»ÔÚÕ½¶·Ê¹ÓÃ¡£
+			//资源基本只在战斗使用。
 			var BackHint = ObjectManager.Instance.Generate_BaseEffect(MyPlane.GamePosition, "bullet50_7", 0, 0, false);
 			BackHint.AsBackground = true;
 			BackHint.LifeTime = LifeTime;

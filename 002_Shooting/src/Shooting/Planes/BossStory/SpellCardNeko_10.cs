@@ -177,9 +177,9 @@ namespace Shooting.Planes.BossStory
 
                     // With SpellcardHP 8000 the threshold is 1000. At or below it, and only while
                     // it is under MaxHP, se_damage01 plays instead of se_damage01a.
-                    float num = Boss.SpellcardHP / 8;
-                    if (Boss.HealthPoint <= num
-                    && num < Boss.MaxHP)
+                    float threshold = Boss.SpellcardHP / 8;
+                    if (Boss.HealthPoint <= threshold
+                    && threshold < Boss.MaxHP)
                         SoundManager.Instance.SoundPlay("se_damage01.wav");
                     else
                         SoundManager.Instance.SoundPlay("se_damage01a.wav");

@@ -74,7 +74,7 @@ namespace Shooting.Planes.BossStory
                 // Centre points stay exact.
                 if (Boss.DestPoint.x != 0)
                 {
-                    Boss.DestPoint += new Vector2(0f, (float)Ran.NextPMDouble() * 10);
+                    Boss.DestPoint += new Vector2(0f, Ran.NextPMDouble() * 10);
                 }
                 // This doubles the speed of 4 set in Init for the whole hopping phase.
                 Boss.Velocity = 8f;

@@ -424,7 +424,7 @@ namespace Shooting.Planes.CS
             string name = TextureName ?? string.Empty;
             if (name == "ButterFly")
             {
-                return (BaseObject_CS)ObjectManager.Instance.Generate_Bullet(BulletType.ButterFly);
+                return ObjectManager.Instance.Generate_Bullet(BulletType.ButterFly);
             }
             BaseObject_CS bullet;
             if (name.StartsWith("bulletFire"))

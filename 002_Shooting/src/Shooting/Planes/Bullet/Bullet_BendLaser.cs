@@ -109,10 +109,10 @@ namespace Shooting.Planes.Bullet
                 // x from -320 to 320.
                 if (StageData.InterfaceTrans < 255)
                 {
-                    if (BoundRect.width < 640)
+                    if (BoundRect.width < GlobalDataPackage.WindowWidth)
                     {
-                        XMin = -320;
-                        XMax = 320;
+                        XMin = -GlobalDataPackage.WindowWidth / 2;
+                        XMax = GlobalDataPackage.WindowWidth / 2;
                     }
                 }
                 // The laser is removed only when both the trail's last point and the current

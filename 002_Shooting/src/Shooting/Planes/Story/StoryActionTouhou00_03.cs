@@ -1,7 +1,6 @@
 using UnityEngine;
 using Shooting;
 using Shooting.Planes;
-using Shooting.Planes.Boss;
 
 namespace Shooting.Planes.Story
 {

@@ -10,7 +10,7 @@ namespace Shooting
         {
             // Fades the BGM one step per tick, stopping at zero.
             if (BGMPlayer.Instance.Volume > 0) BGMPlayer.Instance.Volume--;
-            if (StageData.TimeMain == (int)(1 * 60))
+            if (StageData.TimeMain == 1 * 60)
             {
                 var story = ObjectManager.Instance.Generate_Story("Story0-2.sry");
                 story.gameObject.AddComponent<StoryActionMelretor0_2>();

@@ -21,14 +21,14 @@ namespace Shooting
         /// </summary>
         protected override void Drama()
         {
-            if (StageData.TimeMain == (int)(1 * 60))
+            if (StageData.TimeMain == 1 * 60)
             {
                 Story.SData = StoryData.StoryDataPackage.Load("Story1-2.sry");
                 Story.gameObject.SetActive(true);
                 Story.MyStart();
             }
 
-            if (StageData.TimeMain > (int)(1 * 60) && StageData.Story == null && !flag)
+            if (StageData.TimeMain > 1 * 60 && StageData.Story == null && !flag)
             {
                 var story = ObjectManager.Instance.Generate_Story("Story1-3.sry");
                 story.gameObject.AddComponent<Shooting.Planes.Story.StoryActionMelretor1_3>();

@@ -57,9 +57,9 @@ namespace Shooting
             material = meshRenderer.material;
             // Positions become fractions of a 640 × 480 area; the radius is relative to width,
             // e.g. 128 / 640 = 0.2.
-            material.SetFloat("X", WarpPoint.x / 640f);
-            material.SetFloat("Y", WarpPoint.y / 480f);
-            material.SetFloat("Radius", WarpRadius / 640f);
+            material.SetFloat("X", WarpPoint.x / GlobalDataPackage.WindowWidth);
+            material.SetFloat("Y", WarpPoint.y / GlobalDataPackage.WindowHeight);
+            material.SetFloat("Radius", WarpRadius / GlobalDataPackage.WindowWidth);
             material.SetFloat("Time", GlobalDataPackage.PresentStageData.TimeMain / 20f);
             material.SetColor("WarpColor", WarpColor);
             material.SetFloat("Factor", WarpFactor);

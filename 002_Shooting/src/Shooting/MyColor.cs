@@ -51,9 +51,9 @@ namespace Shooting
         public MyColor(UnityEngine.Color UnityColor) : this(UnityColor.a * 255, UnityColor.r * 255, UnityColor.g * 255, UnityColor.b * 255) { }
 
 
-        public static MyColor FromArgb(int A, int R, int G, int B) { MyColor NewColor = new MyColor(A, R, G, B); return NewColor; }
-        public static MyColor FromArgb(int A, MyColor Color) { MyColor NewColor = new MyColor(A, Color); return NewColor; }
-        public static MyColor FromArgb(int R, int G, int B) { MyColor NewColor = new MyColor(255, R, G, B); return NewColor; }
+        public static MyColor FromArgb(int A, int R, int G, int B) { return new MyColor(A, R, G, B); }
+        public static MyColor FromArgb(int A, MyColor Color) { return new MyColor(A, Color); }
+        public static MyColor FromArgb(int R, int G, int B) { return new MyColor(255, R, G, B); }
 
         public UnityEngine.Color ToUnityColor()
         {

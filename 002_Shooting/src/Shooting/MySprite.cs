@@ -125,8 +125,7 @@ namespace Shooting
         /// </summary>
         private Vector3 ToCameraPoint(Vector3 Position)
         {
-            Vector3 v = new Vector3(Position.x / 8.533f + 0.5f, Position.y / 4.800f + 0.5f, 0);
-            return v;
+            return new Vector3(Position.x / 8.533f + 0.5f, Position.y / 4.800f + 0.5f, 0);
         }
         /// <summary>
         /// Unknown texture names are ignored. The half size comes from the sprite width, so the

@@ -56,8 +56,7 @@ namespace Shooting
             // Keys are added to CS_Cathe with Add, so a key already present there throws.
             foreach (string key in GlobalDataPackage.BarrageCathe.Keys)
             {
-                CS_Data cS_Data = new CS_Data(GlobalDataPackage.BarrageCathe[key], key);
-                StageData.CS_Cathe.Add(key, cS_Data);
+                StageData.CS_Cathe.Add(key, new CS_Data(GlobalDataPackage.BarrageCathe[key], key));
             }
             // Requires an object tagged MyPlane in the scene; without one, GetComponent is called
             // on null and throws.

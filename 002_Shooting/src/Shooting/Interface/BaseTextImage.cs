@@ -65,7 +65,7 @@ namespace Shooting.Interface
                 }
             }
             // Unpadded digit count, e.g. 12345 gives 5, which hides the second and third commas.
-            int SetTexture = Num.ToString().Length;
+            int DigitCount = Num.ToString().Length;
 
 
             // All commas are shown first, then those not needed are hidden by alpha.
@@ -77,19 +77,19 @@ namespace Shooting.Interface
             }
 
             // Commas[0] needs more than 3 digits, Commas[1] more than 6, Commas[2] more than 9.
-            if (SetTexture <= 3 && Commas.Length > 0)
+            if (DigitCount <= 3 && Commas.Length > 0)
             {
                 Color col = Commas[0].color;
                 col.a = 0;
                 Commas[0].color = col;
             }
-            if (SetTexture <= 6 && Commas.Length > 1)
+            if (DigitCount <= 6 && Commas.Length > 1)
             {
                 Color col = Commas[1].color;
                 col.a = 0;
                 Commas[1].color = col;
             }
-            if (SetTexture <= 9 && Commas.Length > 2)
+            if (DigitCount <= 9 && Commas.Length > 2)
             {
                 Color col = Commas[2].color;
                 col.a = 0;

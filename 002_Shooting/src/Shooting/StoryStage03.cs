@@ -8,7 +8,7 @@ namespace Shooting
     {
         public BaseStory Story;
 
-        private bool flag;
+        private bool NextStoryStarted;
 
         private void Start()
         {
@@ -16,8 +16,8 @@ namespace Shooting
         }
 
         /// <summary>
-        /// Plays the scene Story first, then starts Story1-3 once StageData.Story is null. The flag
-        /// makes sure it is spawned only once.
+        /// Plays the scene Story first, then starts Story1-3 once StageData.Story is null.
+        /// NextStoryStarted makes sure it is spawned only once.
         /// </summary>
         protected override void Drama()
         {
@@ -28,11 +28,11 @@ namespace Shooting
                 Story.MyStart();
             }
 
-            if (StageData.TimeMain > 1 * 60 && StageData.Story == null && !flag)
+            if (StageData.TimeMain > 1 * 60 && StageData.Story == null && !NextStoryStarted)
             {
                 var story = ObjectManager.Instance.Generate_Story("Story1-3.sry");
                 story.gameObject.AddComponent<Shooting.Planes.Story.StoryActionMelretor1_3>();
-                flag = true;
+                NextStoryStarted = true;
             }
         }
     }

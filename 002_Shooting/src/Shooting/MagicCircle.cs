@@ -61,7 +61,7 @@ namespace Shooting
             if (FullSizeMode)
             {
                 // Detaching keeps the world position, so the circle stops following its parent and
-                // line 500 can pull it to the centre.
+                // FixedUpdate can pull it to the centre.
                 transform.SetParent(null, true);
             }
         }

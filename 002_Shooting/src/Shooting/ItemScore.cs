@@ -23,8 +23,8 @@ namespace Shooting
             // entry per digit. 1280 uses "ScoreFont_1", "_2", "_8", "_0".
             ScoreCharArray = ScoreValue.ToString().ToCharArray();
             AngleWithDirection = false;
-            Angle = (float)(Mathf.PI/2);
-            Direction = (float)(-Mathf.PI/2);
+            Angle = Mathf.PI/2;
+            Direction = -Mathf.PI/2;
             Velocity = 1;
             // Alpha falls from 255 to 0 over the 50-frame life, 5.1 per frame.
             TransparentVelocity = -255f / LifeTime;

@@ -153,7 +153,7 @@ namespace Shooting
             // Every 89 ticks the BGM is moved to the stage clock: ticks after 3 × 44100/60
             // samples, for example tick 603 goes to sample 441000.
             if (StageData.TimeMain > 3 && StageData.TimeMain < t[2] && StageData.TimeMain % 89 == 10)
-                BGMPlayer.Instance.ReLocate(((int)StageData.TimeMain - 3) * 44100 / 60);
+                BGMPlayer.Instance.ReLocate((StageData.TimeMain - 3) * 44100 / 60);
         }
 
 

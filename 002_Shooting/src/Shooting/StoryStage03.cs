@@ -8,7 +8,7 @@ namespace Shooting
     {
         public BaseStory Story;
 
-        private bool flag;
+        private bool NextStoryStarted;
 
         private void Start()
         {
@@ -16,23 +16,23 @@ namespace Shooting
         }
 
         /// <summary>
-        /// Plays the scene Story first, then starts Story1-3 once StageData.Story is null. The flag
-        /// makes sure it is spawned only once.
+        /// Plays the scene Story first, then starts Story1-3 once StageData.Story is null.
+        /// NextStoryStarted makes sure it is spawned only once.
         /// </summary>
         protected override void Drama()
         {
-            if (StageData.TimeMain == (int)(1 * 60))
+            if (StageData.TimeMain == 1 * 60)
             {
                 Story.SData = StoryData.StoryDataPackage.Load("Story1-2.sry");
                 Story.gameObject.SetActive(true);
                 Story.MyStart();
             }
 
-            if (StageData.TimeMain > (int)(1 * 60) && StageData.Story == null && !flag)
+            if (StageData.TimeMain > 1 * 60 && StageData.Story == null && !NextStoryStarted)
             {
                 var story = ObjectManager.Instance.Generate_Story("Story1-3.sry");
                 story.gameObject.AddComponent<Shooting.Planes.Story.StoryActionMelretor1_3>();
-                flag = true;
+                NextStoryStarted = true;
             }
         }
     }

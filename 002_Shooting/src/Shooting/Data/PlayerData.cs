@@ -67,7 +67,7 @@ namespace Shooting.Data
             SC_History = new List<SpellCardHistory>();
             for (int j = 0; j < 6; j++)
             {
-                int num3 = 1;
+                int index = 1;
                 for (int i_level = 0; i_level < 5; i_level++)
                 {
                     SpellCardHistory spellCardHistory;
@@ -80,7 +80,7 @@ namespace Shooting.Data
                                 MyPlaneFullName = ((MyPlaneFullName)j).ToString(),
                                 Rank = (DifficultLevel)i_level,
                                 Name = SCNameEN[n],
-                                Index = num3++
+                                Index = index++
                             };
                             SC_History.Add(spellCardHistory);
                         }
@@ -94,7 +94,7 @@ namespace Shooting.Data
                                 MyPlaneFullName = ((MyPlaneFullName)j).ToString(),
                                 Rank = (DifficultLevel)i_level,
                                 Name = SCNameHL[n],
-                                Index = num3++
+                                Index = index++
                             };
                             SC_History.Add(spellCardHistory);
                         }

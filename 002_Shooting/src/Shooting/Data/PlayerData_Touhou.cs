@@ -72,7 +72,7 @@ namespace Shooting.Data
             SC_History = new List<SpellCardHistory>();
             for (int j = 0; j < MyPlaneTypes.Length; j++)
             {
-                int num3 = 1;
+                int index = 1;
                 for (int i_level = 0; i_level < Difficults.Length; i_level++)
                 {
                     for (int n = 0; n < SCNameHL.Length; n++)
@@ -82,7 +82,7 @@ namespace Shooting.Data
                             MyPlaneFullName = MyPlaneTypes[j].ToString(),
                             Rank = Difficults[i_level],
                             Name = SCNameHL[n],
-                            Index = num3++
+                            Index = index++
                         };
                         SC_History.Add(spellCardHistory);
                     }

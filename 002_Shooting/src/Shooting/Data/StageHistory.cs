@@ -29,19 +29,19 @@ namespace Shooting.Data
 
 		public int MinBombCount = 10000;
 
-		public int MinSlowTime = (int)1000 * (int)100000;
+		public int MinSlowTime = 1000 * 100000;
 
-		public int MinShootTime = (int)1000 * (int)100000;
+		public int MinShootTime = 1000 * 100000;
 
-		public int MinTimeUsed = (int)1000 * (int)100000;
+		public int MinTimeUsed = 1000 * 100000;
 
 		public int MaxItemCount1;
 
-		public int MinItemCount1 = (int)1000 * (int)100000;
+		public int MinItemCount1 = 1000 * 100000;
 
 		public int MaxItemCount2;
 
-		public int MinItemCount2 = (int)1000 * (int)100000;
+		public int MinItemCount2 = 1000 * 100000;
 
         public StageHistory()
         {

@@ -92,11 +92,7 @@ namespace Shooting.Data
 
 		public void String2Data(string Data)
 		{
-			char[] separator = new char[1]
-			{
-				'\t'
-			};
-			string[] array = Data.Split(separator);
+			string[] array = Data.Split('\t');
 			StageName = array[0];
 			MyPlaneFullName = array[1];
 			Rank = (DifficultLevel)Convert.ToInt32(array[2]);

@@ -92,26 +92,26 @@ namespace Shooting.Data
 
 		public void String2Data(string Data)
 		{
-			string[] array = Data.Split('\t');
-			StageName = array[0];
-			MyPlaneFullName = array[1];
-			Rank = (DifficultLevel)Convert.ToInt32(array[2]);
-			StartTimes = Convert.ToInt32(array[3]);
-			ClearTimes = Convert.ToInt32(array[4]);
-			HiScore = Convert.ToInt64(array[5]);
-			LowScore = Convert.ToInt64(array[6]);
-			MaxGraze = Convert.ToInt32(array[7]);
-			MinGraze = Convert.ToInt32(array[8]);
-			MaxLife = Convert.ToInt32(array[9]);
-			MaxBomb = Convert.ToInt32(array[10]);
-			MinBombCount = Convert.ToInt32(array[11]);
-			MinSlowTime = Convert.ToInt32(array[12]);
-			MinShootTime = Convert.ToInt32(array[13]);
-			MinTimeUsed = Convert.ToInt32(array[14]);
-			MaxItemCount1 = Convert.ToInt32(array[15]);
-			MinItemCount1 = Convert.ToInt32(array[16]);
-			MaxItemCount2 = Convert.ToInt32(array[17]);
-			MinItemCount2 = Convert.ToInt32(array[18]);
+			string[] fields = Data.Split('\t');
+			StageName = fields[0];
+			MyPlaneFullName = fields[1];
+			Rank = (DifficultLevel)Convert.ToInt32(fields[2]);
+			StartTimes = Convert.ToInt32(fields[3]);
+			ClearTimes = Convert.ToInt32(fields[4]);
+			HiScore = Convert.ToInt64(fields[5]);
+			LowScore = Convert.ToInt64(fields[6]);
+			MaxGraze = Convert.ToInt32(fields[7]);
+			MinGraze = Convert.ToInt32(fields[8]);
+			MaxLife = Convert.ToInt32(fields[9]);
+			MaxBomb = Convert.ToInt32(fields[10]);
+			MinBombCount = Convert.ToInt32(fields[11]);
+			MinSlowTime = Convert.ToInt32(fields[12]);
+			MinShootTime = Convert.ToInt32(fields[13]);
+			MinTimeUsed = Convert.ToInt32(fields[14]);
+			MaxItemCount1 = Convert.ToInt32(fields[15]);
+			MinItemCount1 = Convert.ToInt32(fields[16]);
+			MaxItemCount2 = Convert.ToInt32(fields[17]);
+			MinItemCount2 = Convert.ToInt32(fields[18]);
 		}
 
 		public string Data2DrawString()

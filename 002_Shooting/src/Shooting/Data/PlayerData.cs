@@ -138,8 +138,7 @@ namespace Shooting.Data
                         fileStream.Seek(0L, SeekOrigin.Begin);
                         BinaryFormatter binaryFormatter = new BinaryFormatter();
                         binaryFormatter.Binder = new PlayerData_Touhou.ScoreBinder();
-                        PlayerData result = (PlayerData)binaryFormatter.Deserialize(fileStream);
-                        return result;
+                        return (PlayerData)binaryFormatter.Deserialize(fileStream);
                     }
                 }
                 catch

@@ -96,8 +96,7 @@ namespace Shooting.Data
                         fs.Seek(0, SeekOrigin.Begin);
                         BinaryFormatter bf = new BinaryFormatter();
                         bf.Binder = new PlayerDataBinder();
-                        PlayerData_Melretor data = (PlayerData_Melretor)bf.Deserialize(fs);
-                        return data;
+                        return (PlayerData_Melretor)bf.Deserialize(fs);
                     }
                 }
                 catch

@@ -154,8 +154,7 @@ namespace Shooting.Data
                         fileStream.Seek(0L, SeekOrigin.Begin);
                         BinaryFormatter binaryFormatter = new BinaryFormatter();
                         binaryFormatter.Binder = new ScoreBinder();
-                        PlayerData_Touhou result = (PlayerData_Touhou)binaryFormatter.Deserialize(fileStream);
-                        return result;
+                        return (PlayerData_Touhou)binaryFormatter.Deserialize(fileStream);
                     }
                 }
                 catch

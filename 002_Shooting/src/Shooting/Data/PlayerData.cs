@@ -40,13 +40,12 @@ namespace Shooting.Data
                 {
                     for (int j = 0; j < 6; j++)
                     {
-                        ScoreHistory scoreHistory = new ScoreHistory
+                        S_History.Add(new ScoreHistory
                         {
                             MyPlaneFullName = ((MyPlaneFullName)j).ToString(),
                             Rank = (DifficultLevel)i_level,
                             Score = (10 - n) * 100000
-                        };
-                        S_History.Add(scoreHistory);
+                        });
                     }
                 }
             }
@@ -55,13 +54,12 @@ namespace Shooting.Data
             {
                 for (int j = 0; j < 6; j++)
                 {
-                    ClearHistory clearHistory = new ClearHistory
+                    C_History.Add(new ClearHistory
                     {
                         MyPlaneFullName = ((MyPlaneFullName)j).ToString(),
                         Rank = (DifficultLevel)i_level,
                         PracticeLevel = 1
-                    };
-                    C_History.Add(clearHistory);
+                    });
                 }
             }
             SC_History = new List<SpellCardHistory>();
@@ -70,33 +68,30 @@ namespace Shooting.Data
                 int index = 1;
                 for (int i_level = 0; i_level < 5; i_level++)
                 {
-                    SpellCardHistory spellCardHistory;
                     if (i_level < 2)
                     {
                         for (int n = 0; n < SCNameEN.Length; n++)
                         {
-                            spellCardHistory = new SpellCardHistory
+                            SC_History.Add(new SpellCardHistory
                             {
                                 MyPlaneFullName = ((MyPlaneFullName)j).ToString(),
                                 Rank = (DifficultLevel)i_level,
                                 Name = SCNameEN[n],
                                 Index = index++
-                            };
-                            SC_History.Add(spellCardHistory);
+                            });
                         }
                     }
                     else
                     {
                         for (int n = 0; n < SCNameHL.Length; n++)
                         {
-                            spellCardHistory = new SpellCardHistory
+                            SC_History.Add(new SpellCardHistory
                             {
                                 MyPlaneFullName = ((MyPlaneFullName)j).ToString(),
                                 Rank = (DifficultLevel)i_level,
                                 Name = SCNameHL[n],
                                 Index = index++
-                            };
-                            SC_History.Add(spellCardHistory);
+                            });
                         }
                     }
                 }
@@ -108,13 +103,12 @@ namespace Shooting.Data
                 {
                     for (int n = 0; n < StageName.Length; n++)
                     {
-                        StageHistory stageHistory = new StageHistory
+                        St_History.Add(new StageHistory
                         {
                             MyPlaneFullName = ((MyPlaneFullName)j).ToString(),
                             Rank = (DifficultLevel)i_level,
                             StageName = StageName[n]
-                        };
-                        St_History.Add(stageHistory);
+                        });
                     }
                 }
             }

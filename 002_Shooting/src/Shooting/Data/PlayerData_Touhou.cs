@@ -45,13 +45,12 @@ namespace Shooting.Data
                 {
                     for (int j = 0; j < MyPlaneTypes.Length; j++)
                     {
-                        ScoreHistory scoreHistory = new ScoreHistory
+                        S_History.Add(new ScoreHistory
                         {
                             MyPlaneFullName = MyPlaneTypes[j].ToString(),
                             Rank = Difficults[i_level],
                             Score = (10 - n) * 100000
-                        };
-                        S_History.Add(scoreHistory);
+                        });
                     }
                 }
             }
@@ -60,13 +59,12 @@ namespace Shooting.Data
             {
                 for (int j = 0; j < MyPlaneTypes.Length; j++)
                 {
-                    ClearHistory clearHistory = new ClearHistory
+                    C_History.Add(new ClearHistory
                     {
                         MyPlaneFullName = MyPlaneTypes[j].ToString(),
                         Rank = Difficults[i_level],
                         PracticeLevel = 1
-                    };
-                    C_History.Add(clearHistory);
+                    });
                 }
             }
             SC_History = new List<SpellCardHistory>();
@@ -77,14 +75,13 @@ namespace Shooting.Data
                 {
                     for (int n = 0; n < SCNameHL.Length; n++)
                     {
-                        SpellCardHistory spellCardHistory = new SpellCardHistory
+                        SC_History.Add(new SpellCardHistory
                         {
                             MyPlaneFullName = MyPlaneTypes[j].ToString(),
                             Rank = Difficults[i_level],
                             Name = SCNameHL[n],
                             Index = index++
-                        };
-                        SC_History.Add(spellCardHistory);
+                        });
                     }
                 }
             }
@@ -95,13 +92,12 @@ namespace Shooting.Data
                 {
                     for (int n = 0; n < StageNames.Length; n++)
                     {
-                        StageHistory stageHistory = new StageHistory
+                        St_History.Add(new StageHistory
                         {
                             MyPlaneFullName = MyPlaneTypes[j].ToString(),
                             Rank = Difficults[i_level],
                             StageName = StageNames[n]
-                        };
-                        St_History.Add(stageHistory);
+                        });
                     }
                 }
             }

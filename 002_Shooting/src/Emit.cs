@@ -30,7 +30,7 @@ public class Emit : MonoBehaviour
         EmitDirection += AngularVelocity;
         for (int i = 0; i < Way; i++)
         {
-            GameObject bullet = Instantiate(Bullet) as GameObject;
+            GameObject bullet = Instantiate(Bullet);
             bullet.transform.position = transform.position;
             bullet.transform.localScale = new Vector3(0.5f, 0.5f, 0.5f);
             BulletScript script = bullet.GetComponent<BulletScript>();

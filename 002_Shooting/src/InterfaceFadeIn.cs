@@ -23,7 +23,7 @@ public class InterfaceFadeIn : MonoBehaviour
         {
             Destroy(gameObject);
         }
-        spriteRenderer.color = new Color(0, 0, 0, spriteRenderer.color.a - 1f / (float)FadeTime);
+        spriteRenderer.color = new Color(0, 0, 0, spriteRenderer.color.a - 1f / FadeTime);
     }
 
 }

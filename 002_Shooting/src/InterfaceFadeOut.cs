@@ -23,6 +23,6 @@ public class InterfaceFadeOut : MonoBehaviour
             Destroy(gameObject);
         }
 
-        spriteRenderer.color = new Color(0, 0, 0, spriteRenderer.color.a + 1f / (float)FadeTime);
+        spriteRenderer.color = new Color(0, 0, 0, spriteRenderer.color.a + 1f / FadeTime);
     }
 }

@@ -14,11 +14,11 @@ public class StageCellCtrl : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        var obj = GetComponent<MeshRenderer>();
+        var meshRenderer = GetComponent<MeshRenderer>();
         // Copies the material so changing its colour affects only this cell, not every renderer
         // sharing it.
-        Mat = Mat = Material.Instantiate(obj.material);
-        obj.material = Mat;
+        Mat = Mat = Material.Instantiate(meshRenderer.material);
+        meshRenderer.material = Mat;
     }
 
     // Update is called once per frame

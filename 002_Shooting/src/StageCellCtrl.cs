@@ -17,7 +17,7 @@ public class StageCellCtrl : MonoBehaviour
         var meshRenderer = GetComponent<MeshRenderer>();
         // Copies the material so changing its colour affects only this cell, not every renderer
         // sharing it.
-        Mat = Mat = Material.Instantiate(meshRenderer.material);
+        Mat = Material.Instantiate(meshRenderer.material);
         meshRenderer.material = Mat;
     }
 

@@ -33,7 +33,7 @@ public class StageCellCtrl : MonoBehaviour
             case StageState.Challangeable:
                 // Pulses between the locked and challengeable colours, one full sine cycle every
                 // 90 frames.
-                Mat.color = Color.Lerp(ColorLocked, ColorChallangeable, (Mathf.Sin(6.2831855f * time / 90) + 1) / 2);
+                Mat.color = Color.Lerp(ColorLocked, ColorChallangeable, (Mathf.Sin(Mathf.PI * 2 * time / 90) + 1) / 2);
                 break;
             case StageState.Clear:
                 Mat.color = ColorClear;

@@ -14,11 +14,11 @@ public class StageCellCtrl : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        var obj = GetComponent<MeshRenderer>();
+        var meshRenderer = GetComponent<MeshRenderer>();
         // Copies the material so changing its colour affects only this cell, not every renderer
         // sharing it.
-        Mat = Mat = Material.Instantiate(obj.material);
-        obj.material = Mat;
+        Mat = Material.Instantiate(meshRenderer.material);
+        meshRenderer.material = Mat;
     }
 
     // Update is called once per frame
@@ -33,7 +33,7 @@ public class StageCellCtrl : MonoBehaviour
             case StageState.Challangeable:
                 // Pulses between the locked and challengeable colours, one full sine cycle every
                 // 90 frames.
-                Mat.color = Color.Lerp(ColorLocked, ColorChallangeable, (Mathf.Sin(6.2831855f * time / 90) + 1) / 2);
+                Mat.color = Color.Lerp(ColorLocked, ColorChallangeable, (Mathf.Sin(Mathf.PI * 2 * time / 90) + 1) / 2);
                 break;
             case StageState.Clear:
                 Mat.color = ColorClear;

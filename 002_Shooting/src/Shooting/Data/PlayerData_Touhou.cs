@@ -45,13 +45,12 @@ namespace Shooting.Data
                 {
                     for (int j = 0; j < MyPlaneTypes.Length; j++)
                     {
-                        ScoreHistory scoreHistory = new ScoreHistory
+                        S_History.Add(new ScoreHistory
                         {
                             MyPlaneFullName = MyPlaneTypes[j].ToString(),
                             Rank = Difficults[i_level],
                             Score = (10 - n) * 100000
-                        };
-                        S_History.Add(scoreHistory);
+                        });
                     }
                 }
             }
@@ -60,31 +59,29 @@ namespace Shooting.Data
             {
                 for (int j = 0; j < MyPlaneTypes.Length; j++)
                 {
-                    ClearHistory clearHistory = new ClearHistory
+                    C_History.Add(new ClearHistory
                     {
                         MyPlaneFullName = MyPlaneTypes[j].ToString(),
                         Rank = Difficults[i_level],
                         PracticeLevel = 1
-                    };
-                    C_History.Add(clearHistory);
+                    });
                 }
             }
             SC_History = new List<SpellCardHistory>();
             for (int j = 0; j < MyPlaneTypes.Length; j++)
             {
-                int num3 = 1;
+                int index = 1;
                 for (int i_level = 0; i_level < Difficults.Length; i_level++)
                 {
                     for (int n = 0; n < SCNameHL.Length; n++)
                     {
-                        SpellCardHistory spellCardHistory = new SpellCardHistory
+                        SC_History.Add(new SpellCardHistory
                         {
                             MyPlaneFullName = MyPlaneTypes[j].ToString(),
                             Rank = Difficults[i_level],
                             Name = SCNameHL[n],
-                            Index = num3++
-                        };
-                        SC_History.Add(spellCardHistory);
+                            Index = index++
+                        });
                     }
                 }
             }
@@ -95,13 +92,12 @@ namespace Shooting.Data
                 {
                     for (int n = 0; n < StageNames.Length; n++)
                     {
-                        StageHistory stageHistory = new StageHistory
+                        St_History.Add(new StageHistory
                         {
                             MyPlaneFullName = MyPlaneTypes[j].ToString(),
                             Rank = Difficults[i_level],
                             StageName = StageNames[n]
-                        };
-                        St_History.Add(stageHistory);
+                        });
                     }
                 }
             }
@@ -154,8 +150,7 @@ namespace Shooting.Data
                         fileStream.Seek(0L, SeekOrigin.Begin);
                         BinaryFormatter binaryFormatter = new BinaryFormatter();
                         binaryFormatter.Binder = new ScoreBinder();
-                        PlayerData_Touhou result = (PlayerData_Touhou)binaryFormatter.Deserialize(fileStream);
-                        return result;
+                        return (PlayerData_Touhou)binaryFormatter.Deserialize(fileStream);
                     }
                 }
                 catch

@@ -1,6 +1,5 @@
 using System.Xml.Serialization;
 using UnityEngine;
-using PFunc = Plugin;
 using static Shooting.GlobalDataPackage;
 
 public class BaseMyPlane2 : MonoBehaviour

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using PFunc = Plugin;
 using static Shooting.GlobalDataPackage;
 namespace Shooting
 {

@@ -1,4 +1,3 @@
-using Shooting.Data.PlaneData;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 

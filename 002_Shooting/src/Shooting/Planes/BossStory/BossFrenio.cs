@@ -3,9 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Barrage;
 using Shooting.Planes.Effect;
-using Shooting.Planes.Gui.Elements;
 using Shooting.Planes.Bullet;
-using Shooting.Planes.Helper;
 
 namespace Shooting.Planes.BossStory
 {

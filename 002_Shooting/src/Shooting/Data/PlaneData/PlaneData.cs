@@ -1,4 +1,0 @@
-// Named by using directives (MenuStageSelectA.cs); nothing in it is used.
-namespace Shooting.Data.PlaneData
-{
-}

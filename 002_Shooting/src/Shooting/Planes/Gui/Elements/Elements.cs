@@ -1,4 +1,0 @@
-// Named by using directives (BossFrenio.cs); nothing in it is used.
-namespace Shooting.Planes.Gui.Elements
-{
-}
